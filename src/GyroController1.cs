@@ -1,0 +1,33 @@
+using UnityEngine;
+public class GyroController1 : MonoBehaviour {
+
+	private Quaternion anchorRotation;
+
+	void Start () {
+		Input.gyro.enabled = true;
+		anchorRotation = Quaternion.identity;
+	}
+
+
+	// Update is called once per frame
+	void Update () {
+		
+		transform.rotation = GetRot() * anchorRotation;
+		
+		if (Input.GetKeyDown(KeyCode.Escape))
+		{
+			SetAnchor();
+		}
+	}
+	
+	private Quaternion GetRot ()
+	{	
+		Quaternion attitude = Input.gyro.attitude;
+		return new Quaternion(attitude.x, attitude.y, -attitude.z, -attitude.w) * Quaternion.AngleAxis(-90, transform.forward);
+	}
+
+	private void SetAnchor ()
+	{
+		anchorRotation = Quaternion.Inverse(Input.gyro.attitude);
+	}
+}
