@@ -17,7 +17,8 @@ public class MainController : MonoBehaviour
 	public enum MapModeVersions
 	{
 		Explore,
-		QNA
+		QNA,
+		SSCalender
 	}
 
 	public static List<GameObject> knownTrackers;
@@ -281,6 +282,7 @@ public class MainController : MonoBehaviour
 
 	void Update()
 	{
+		UpdatePointer();
 		Ray debugRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 		Debug.DrawRay(debugRay.origin, debugRay.direction * 100);
 

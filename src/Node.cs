@@ -23,6 +23,7 @@ public class Node : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		UpdateScale();
 	}
 	/// <summary>
 	/// Waiting one frame lets the click finish before cave mode acts on it.

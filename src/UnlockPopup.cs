@@ -82,6 +82,7 @@ public class UnlockPopup : MonoBehaviour
         // 225 wide. Integer division truncates.
         icon.width = 150 * icon.mainTexture.width / icon.mainTexture.height;
         icon.height = 150;
+        Show();
     }
 
     void CheckUnlockViews()

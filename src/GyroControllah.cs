@@ -1,5 +1,5 @@
 using UnityEngine;
-public class GyroController1 : MonoBehaviour {
+public class GyroControllah : MonoBehaviour {
 
 	private Quaternion anchorRotation;
 
@@ -24,6 +24,11 @@ public class GyroController1 : MonoBehaviour {
 	{	
 		Quaternion attitude = Input.gyro.attitude;
 		return new Quaternion(attitude.x, attitude.y, -attitude.z, -attitude.w) * Quaternion.AngleAxis(-90, transform.forward);
+	}
+
+	// CaveMode sends this on entering, so the view starts from the way the device points.
+	void ResetOrientation() {
+		SetAnchor();
 	}
 
 	private void SetAnchor ()
