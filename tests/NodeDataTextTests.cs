@@ -2,7 +2,7 @@ using Xunit;
 
 public class NodeDataTextTests
 {
-	public NodeDataTextTests() { Fresh.Start(); }
+	public NodeDataTextTests() { new Play(); }
 
 	static NodeData Body(string name) { return new NodeData { assetName = name }; }
 

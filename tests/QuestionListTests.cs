@@ -5,7 +5,7 @@ using Xunit;
 
 public class QuestionListTests
 {
-	public QuestionListTests() { Fresh.Start(); }
+	public QuestionListTests() { new Play(); }
 
 	[Fact]
 	public void NoQuestionComesBackWithinFourteenPicks()
@@ -50,7 +50,7 @@ public class QuestionListTests
 		try
 		{
 			for (int i = 0; i < 5; i++)
-				Assert.Contains(QuestionList.GetQuestion(0).Split('|')[0], new[] { "SUN", "MARINER", "EARTH", "SATURN", "CASSINI" });
+				Assert.Contains(QuestionList.GetQuestion(0).Split('|')[0], new[] { "SUN", "MARINER", "EARTH", "SATURN", "PIONEER" });
 		}
 		finally
 		{

@@ -33,10 +33,12 @@ namespace UnityEngine
 		public static string loadedScene { get; private set; }
 
 		/// <summary>
-		/// Forgets every object, coroutine and scene, and starts the clock again.
+		/// Unloads the scene as a quit would, forgets every object, coroutine and scene, and starts
+		/// the clock again.
 		/// </summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in objects.ToList()) DestroyNow(go);
 			objects.Clear();
 			components.Clear();
 			coroutines.Clear();
@@ -392,7 +394,7 @@ namespace UnityEngine
 				bool standIn = t.Assembly == typeof(Engine).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized) continue;
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) continue;
 					if (!standIn && !((f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serialized(f.FieldType))) continue;
 					f.SetValue(target, Remap(f.GetValue(source), map));
 				}

@@ -82,6 +82,16 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
+		public T GetComponentInParent<T>()
+		{
+			for (Transform t = mTransform; t != null; t = t.parentInternal)
+			{
+				T found = t.gameObject.GetComponent<T>();
+				if (found != null) return found;
+			}
+			return default(T);
+		}
+
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{

@@ -34,11 +34,11 @@ namespace UnityEngine
 				{
 					Texture2D tex = new Texture2D(2, 2);
 					tex.LoadImage(File.ReadAllBytes(file + ext));
-					tex.name = path;
+					tex.name = Path.GetFileName(path);
 					return tex;
 				}
-			if (File.Exists(file + ".wav")) return AudioClip.FromWav(path, File.ReadAllBytes(file + ".wav"));
-			if (File.Exists(file + ".txt")) return new TextAsset(File.ReadAllText(file + ".txt")) { name = path };
+			if (File.Exists(file + ".wav")) return AudioClip.FromWav(Path.GetFileName(path), File.ReadAllBytes(file + ".wav"));
+			if (File.Exists(file + ".txt")) return new TextAsset(File.ReadAllText(file + ".txt")) { name = Path.GetFileName(path) };
 			return null;
 		}
 
