@@ -139,13 +139,14 @@ public static partial class Scenes
 			main.ChartPlane[i] = Build.Make("ChartPlane" + i, nodes, i % 2 == 0 ? -3 : 3, 0, i < 2 ? 2.293945f : -2.293945f);
 			main.ChartPlane[i].AddComponent<Renderer>().sharedMaterial = quarters[i];
 		}
-		main.ChartPlane[0].AddComponent<SetRenderQueue>();
 		ChartImageSwapper swapper = Build.Make("ChartImages", null).AddComponent<ChartImageSwapper>();
 		swapper.TL = quarters[0];
 		swapper.TR = quarters[1];
 		swapper.BL = quarters[2];
 		swapper.BR = quarters[3];
-		Build.Make("ChartFull", nodes).AddComponent<Renderer>().gameObject.AddComponent<ChartImageMain>();
+		// On the full chart, not on a quarter: a quarter's own copy of its material would miss the
+		// language's chart pictures.
+		Build.Make("ChartFull", nodes).AddComponent<Renderer>().gameObject.AddComponent<ChartImageMain>().gameObject.AddComponent<SetRenderQueue>();
 		Build.Make("MoonChart", nodes).AddComponent<ChartModeObject>().objectType = ChartModeObject.ChartType.WithMoons;
 		Build.Make("ClassicChart", nodes).AddComponent<ChartModeObject>().objectType = ChartModeObject.ChartType.Classic;
 
