@@ -139,7 +139,6 @@ public static partial class Scenes
 			main.ChartPlane[i] = Build.Make("ChartPlane" + i, nodes, i % 2 == 0 ? -3 : 3, 0, i < 2 ? 2.293945f : -2.293945f);
 			main.ChartPlane[i].AddComponent<Renderer>().sharedMaterial = quarters[i];
 		}
-		main.ChartPlane[0].AddComponent<SetRenderQueue>();
 		ChartImageSwapper swapper = Build.Make("ChartImages", null).AddComponent<ChartImageSwapper>();
 		swapper.TL = quarters[0];
 		swapper.TR = quarters[1];
@@ -150,6 +149,8 @@ public static partial class Scenes
 		Build.Make("ClassicChart", nodes).AddComponent<ChartModeObject>().objectType = ChartModeObject.ChartType.Classic;
 
 		GameObject start = Hidden(Build.Body("StartTapMe", nodes, 0, 1, -2.5f, 0.8f));
+		// The glowing orb is drawn after the map; the chart planes keep the shared pictures.
+		start.AddComponent<SetRenderQueue>();
 		ScalePulse pulse = start.AddComponent<ScalePulse>();
 		pulse.startScale = 0.8f;
 		pulse.endScale = 1;
@@ -249,7 +250,8 @@ public static partial class Scenes
 		rocket.theShip = Hidden(Build.Make("Ship", node.gameObject));
 		rocket.theShip.AddComponent<Animation>().length = 4;
 		Build.Make("Flame", rocket.theShip).AddComponent<ParticleSystem>();
-		rocket.countDown = Hidden(Window(Build.Make("Countdown", ui, 0, 150, -100)));
+		// The countdown stands over the rocket, so it goes when the rocket goes.
+		rocket.countDown = Hidden(Window(Build.Make("Countdown", node.gameObject, 0, 2, 0)));
 		rocket.countDownLabel = Build.Label("CountdownLabel", rocket.countDown, string.Empty);
 		rocket.TapMeObjects = new[] { TapMe("RocketTapMe", nodes, 4.5f, 1.5f, -3) };
 	}
