@@ -151,6 +151,8 @@ public static partial class Scenes
 		Build.Make("ClassicChart", nodes).AddComponent<ChartModeObject>().objectType = ChartModeObject.ChartType.Classic;
 
 		GameObject start = Hidden(Build.Body("StartTapMe", nodes, 0, 1, -2.5f, 0.8f));
+		// The glowing orb is drawn after the map; the chart planes keep the shared pictures.
+		start.AddComponent<SetRenderQueue>();
 		ScalePulse pulse = start.AddComponent<ScalePulse>();
 		pulse.startScale = 0.8f;
 		pulse.endScale = 1;
@@ -250,7 +252,8 @@ public static partial class Scenes
 		rocket.theShip = Hidden(Build.Make("Ship", node.gameObject));
 		rocket.theShip.AddComponent<Animation>().length = 4;
 		Build.Make("Flame", rocket.theShip).AddComponent<ParticleSystem>();
-		rocket.countDown = Hidden(Window(Build.Make("Countdown", ui, 0, 150, -100)));
+		// The countdown stands over the rocket, so it goes when the rocket goes.
+		rocket.countDown = Hidden(Window(Build.Make("Countdown", node.gameObject, 0, 2, 0)));
 		rocket.countDownLabel = Build.Label("CountdownLabel", rocket.countDown, string.Empty);
 		rocket.TapMeObjects = new[] { TapMe("RocketTapMe", nodes, 4.5f, 1.5f, -3) };
 	}
