@@ -144,9 +144,7 @@ public static partial class Scenes
 		swapper.TR = quarters[1];
 		swapper.BL = quarters[2];
 		swapper.BR = quarters[3];
-		// On the full chart, not on a quarter: a quarter's own copy of its material would miss the
-		// language's chart pictures.
-		Build.Make("ChartFull", nodes).AddComponent<Renderer>().gameObject.AddComponent<ChartImageMain>().gameObject.AddComponent<SetRenderQueue>();
+		Build.Make("ChartFull", nodes).AddComponent<Renderer>().gameObject.AddComponent<ChartImageMain>();
 		Build.Make("MoonChart", nodes).AddComponent<ChartModeObject>().objectType = ChartModeObject.ChartType.WithMoons;
 		Build.Make("ClassicChart", nodes).AddComponent<ChartModeObject>().objectType = ChartModeObject.ChartType.Classic;
 
