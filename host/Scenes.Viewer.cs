@@ -28,6 +28,8 @@ public static partial class Scenes
 		PositionByScreen place = pivot.AddComponent<PositionByScreen>();
 		place.setX = true;
 		place.positionByX = -0.2f;
+		// Full screen moves the model to the middle by changing positionByX.
+		place.updateEveryFrame = true;
 		main.ViewedObjectModelPivot = pivot.transform;
 
 		main.ViewedObjectName = Build.Label("ViewedName", viewer, string.Empty, 250, 330);

@@ -124,7 +124,7 @@ public static partial class Scenes
 		key.mType = LockObject.uType.Key;
 		key.key = "moonvideo";
 		Engine.MakePrefab(moonModel);
-		GameObject moonSlot = Build.Make("MoonSlot", planetObjects, -1.5f, 1, 1);
+		GameObject moonSlot = Build.Make("MoonSlot", planetObjects, -1.5f, 1.8f, 0);
 		moonSlot.transform.localScale = Vector3.one * 0.25f;
 		Node moon = NodeAt("Moon", moonSlot, Data("Moon", NodeData.Symbol.Moon, NodeData.Symbol.Moon, null, moonModel));
 		moon.prevNode = planetNodes[3];
