@@ -1,12 +1,13 @@
 // Stand-in for NGUI's UICamera (UI library), the UI's event system: a touch raycasts from this
-// camera, and the UI collider hit gets OnPress(true), then OnPress(false) and, when the touch ends
-// on it, OnClick.
+// camera, and the UI collider hit gets OnPress(true), OnDrag(delta) while the touch moves, then
+// OnPress(false) and, when the touch ends on it, OnClick.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
 	static UICamera first;
 	GameObject pressed;
+	Vector3 lastPosition;
 
 	/// <summary>
 	/// Where the last UI touch met a collider.
@@ -27,6 +28,8 @@ public class UICamera : MonoBehaviour
 			pressed = Hit();
 			if (pressed != null) pressed.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		}
+		else if (Input.GetMouseButton(0) && pressed != null && Input.mousePosition != lastPosition)
+			pressed.SendMessage("OnDrag", (Vector2)(Input.mousePosition - lastPosition), SendMessageOptions.DontRequireReceiver);
 		else if (Input.GetMouseButtonUp(0) && pressed != null)
 		{
 			GameObject released = pressed;
@@ -34,6 +37,7 @@ public class UICamera : MonoBehaviour
 			released.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			if (Hit() == released) released.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		}
+		lastPosition = Input.mousePosition;
 	}
 
 	GameObject Hit()
