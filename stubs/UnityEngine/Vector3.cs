@@ -57,12 +57,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Angle in degrees between two directions; 0 when either is zero.
+		/// Angle in degrees between two directions; 90 when either is zero, as the engine of the
+		/// scripts' time gave (the acos of a zero dot): CaveMode and GyroCameraController start
+		/// from a zero direction and take the first frame as a turn.
 		/// </summary>
 		public static float Angle(Vector3 from, Vector3 to)
 		{
 			float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (d < 1e-15f) return 0;
+			if (d < 1e-15f) return 90;
 			return (float)(Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1, 1)) * 180.0 / Math.PI);
 		}
 
