@@ -12,6 +12,8 @@ public static partial class Scenes
 	{
 		CaveMode cave = Build.Make("CaveMode", null).AddComponent<CaveMode>();
 		main.caveMode = cave;
+		// The sphere, its nodes and labels stay put while the pivot turns the camera.
+		GameObject sky = Build.Make("CaveSky", null, 0, 0, -5000);
 		GameObject pivot = Build.Make("CavePivot", null, 0, 0, -5000);
 		cave.cameraPivot = pivot.transform;
 		GameObject camera = Build.Make("CaveCamera", pivot);
@@ -20,17 +22,17 @@ public static partial class Scenes
 		camera.GetComponent<GyroController>().enabled = false;
 		camera.AddComponent<GyroControllah>().enabled = false;
 		cave.CaveCamera = camera;
-		cave.theSphere = Build.Make("CaveSphere", pivot).AddComponent<Renderer>();
+		cave.theSphere = Build.Make("CaveSphere", sky).AddComponent<Renderer>();
 		cave.MainLights = new[] { Object.FindObjectOfType<Light>() };
 		cave.mLights = Hidden(Build.Make("CaveLights", pivot));
 		Build.Make("CaveLight", cave.mLights).AddComponent<Light>();
 
 		// The nodes round the camera: ahead, right, behind and left.
-		GameObject labels = Hidden(Build.Make("CaveNodeLabels", pivot));
+		GameObject labels = Hidden(Build.Make("CaveNodeLabels", sky));
 		for (int i = 0; i < 4; i++)
 		{
 			Vector3 at = Quaternion.Euler(0, 90 * i, 0) * new Vector3(0, 0, 50);
-			GameObject body = Build.Body("Cave" + caveBodies[i], pivot, at.x, at.y, at.z, 10);
+			GameObject body = Build.Body("Cave" + caveBodies[i], sky, at.x, at.y, at.z, 10);
 			CaveNode node = body.AddComponent<CaveNode>();
 			node.isCaveNode = true;
 			NodeData.Symbol symbol = i == 0 ? NodeData.Symbol.Star : i == 2 ? NodeData.Symbol.Moon : NodeData.Symbol.Planet;
@@ -75,15 +77,15 @@ public static partial class Scenes
 		cave.caveModeTutorial = Hidden(Window(Build.Make("CaveTutorial", ui, 0, 0, -80)));
 		cave.initialTutorial = cave.caveModeTutorial;
 		Build.Label("CaveTutorialLabel", cave.caveModeTutorial, "You are in a cave of stars. Tap a body to learn more.", 0, 60);
-		Closer("CaveTutorialOk", cave.caveModeTutorial, 0, -60, "OK");
-		cave.TapMeTutorial = new[] { Hidden(Build.Label("CaveTapMe", caveUi, "Tap a glowing body!", 0, 260).gameObject) };
+		Closer("CaveTutorialOk", cave.caveModeTutorial, 0, -330, "OK");
+		cave.TapMeTutorial = new[] { Build.Label("CaveTapMe", caveUi, "Tap a glowing body!", 0, 260).gameObject };
 		Build.Button("CaveButton", mainMenu, 100, -50, cave.gameObject, "EnterCaveMode", "CAVE");
 	}
 
 	// A button held down: one message on the press, another on the release.
 	static void Arrow(string name, GameObject parent, float x, GameObject target, string down, string up)
 	{
-		GameObject arrow = Build.Button(name, parent, x, 0, target, down, name == "LeftArrow" ? "<" : ">", 100, 200);
+		GameObject arrow = Build.Button(name, parent, x, -250, target, down, name == "LeftArrow" ? "<" : ">", 100, 200);
 		arrow.GetComponent<UIButtonMessage>().trigger = UIButtonMessage.Trigger.OnPress;
 		UIButtonMessage release = arrow.AddComponent<UIButtonMessage>();
 		release.target = target;
