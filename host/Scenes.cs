@@ -65,10 +65,12 @@ public static partial class Scenes
 		LayerMask.names[8] = "Map";
 		LayerMask.names[10] = "Viewer";
 		LayerMask.names[11] = "MoonLayer";
+		// The gestures run before the UI camera, so a tap that opens a window (the true-scale
+		// helper) is not also the tap that closes it.
+		Build.Make("FingerGestures", null).AddComponent<FingerGestures>();
 		ui = UiRoot();
 		main = Build.Make("MainController", null).AddComponent<MainController>();
 		main.gameObject.AddComponent<AudioSource>();
-		Build.Make("FingerGestures", null).AddComponent<FingerGestures>();
 		ExtrasUi();
 		World();
 		MenuUi();
