@@ -154,7 +154,8 @@ public static partial class Scenes
 		pulse.startScale = 0.8f;
 		pulse.endScale = 1;
 		main.startTapMe = start;
-		main.wrongAnswers = Build.Make("WrongAnswers", nodes);
+		// Wrong answers are parked out of sight until the next question brings them back.
+		main.wrongAnswers = Hidden(Build.Make("WrongAnswers", nodes));
 		main.exploreModeTapMe = new[] { TapMe("SunTapMe", nodes, -4.5f, 2.2f, 0), TapMe("EarthTapMe", nodes, -1.5f, 2, 0) };
 		Build.Make("SelectOrb", nodes).AddComponent<SelectOrb>();
 
