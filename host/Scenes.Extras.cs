@@ -23,7 +23,9 @@ public static partial class Scenes
 
 	static void ExtrasUi()
 	{
-		GameObject extras = Window(Build.Make("Extras", ui, 0, -1200, -30));
+		// ToggleExtrasMenu slides the menu between 0 and -1200 and finds it open at zero, so its panel
+		// holds it in front of the main menu.
+		GameObject extras = Window(Build.Make("Extras", Build.Make("ExtrasPanel", ui, 0, 0, -30), 0, -1200));
 		ExtrasMenu menu = extras.AddComponent<ExtrasMenu>();
 		GameObject title = Build.Make("ExtrasTitle", extras, 0, 340);
 		title.AddComponent<UILabel>().text = "EXTRAS";
@@ -61,7 +63,7 @@ public static partial class Scenes
 			GameObject locked = Build.Button(films[i] + "FilmLock", film, 0, 0, null, null, "LOCKED", 200, 80);
 			LockObject lockObject = locked.AddComponent<LockObject>();
 			lockObject.key = films[i].ToLower() + "video";
-			if (i == 2) locked.AddComponent<UnlockVideo>().lockKey = lockObject.key;
+			if (i == 2) Hides(locked, locked).AddComponent<UnlockVideo>().lockKey = lockObject.key;
 		}
 
 		UnlockPopup popup = Window(Build.Make("UnlockPopup", ui, 0, -1200, -350)).AddComponent<UnlockPopup>();
@@ -81,7 +83,7 @@ public static partial class Scenes
 
 	static void StoreUi()
 	{
-		Build.Button("ExtrasButton", mainMenu, 100, 100, ui.transform.Find("Extras").gameObject, "ToggleExtrasMenu", "EXTRA");
+		Build.Button("ExtrasButton", mainMenu, 100, 100, ui.transform.Find("ExtrasPanel/Extras").gameObject, "ToggleExtrasMenu", "EXTRA");
 
 		GameObject languages = Hidden(Window(Build.Make("LanguageMenu", ui, 0, 0, -60)));
 		languages.AddComponent<UIScrollView>();

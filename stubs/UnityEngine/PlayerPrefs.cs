@@ -1,5 +1,5 @@
 // Stand-in for Unity's PlayerPrefs: kept in a file under Application.persistentDataPath, written
-// on Save.
+// on Save and, as the engine does, when the app quits.
 using System.Collections.Generic;
 using System.IO;
 
@@ -34,7 +34,13 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Reload() { values = null; }
+		// A quit (Engine.Reset) writes what was set since the last Save, unless the app's data folder
+		// changed meanwhile (another install).
+		internal static void Reload()
+		{
+			if (values != null && loadedFrom == FilePath) Save();
+			values = null;
+		}
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue)
