@@ -65,8 +65,8 @@ public class ChartImageSwapper : MonoBehaviour
 				if ( File.Exists(path) )
 				{
 					tex.LoadImage( File.ReadAllBytes(path) );
-					mats[x].mainTexture = tex;
 				}
+				mats[x].mainTexture = tex;
 			}
 
 			if ( mats[x].mainTexture == null || mats[x].mainTexture.width == 8 )

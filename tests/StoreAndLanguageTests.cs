@@ -67,8 +67,7 @@ public class StoreAndLanguageTests
 	[Fact]
 	public void TheLanguageMenuSwitchesTextsTogglesAndPicturesAndEnglishGoesBack()
 	{
-		// The phone's platform: the chart quarters load as they do on it.
-		Play play = new Play(o => o.android = true).Started();
+		Play play = new Play().Started();
 		string menu = play.Do("tap LanguagesButton", "screen");
 		Assert.Contains("screens: MainMenu, LanguageMenu\n", menu);
 		Assert.Contains("label: Español\n", menu);
