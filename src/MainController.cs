@@ -356,9 +356,9 @@ public class MainController : MonoBehaviour
 		}
 
 		// Background music is stopped while a video node plays, and restarted whenever the source
-		// is enabled but silent.
+		// is enabled but silent and no video node plays.
 		if (BackgroundAudio.isPlaying) { if (isNodeVideo) { BackgroundAudio.Stop(); } }
-		else if (BackgroundAudio.isActiveAndEnabled) { BackgroundAudio.Play(); }
+		else if (BackgroundAudio.isActiveAndEnabled && !isNodeVideo) { BackgroundAudio.Play(); }
 	}
 
 	void LateUpdate()

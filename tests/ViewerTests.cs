@@ -70,7 +70,7 @@ public class ViewerTests
 	}
 
 	[Fact]
-	public void TheSunsProbeIsAFilmWithASatelliteIconAndNoStatistics()
+	public void TheSunsProbeIsAFilmThatStopsTheMusicWithASatelliteIconAndNoStatistics()
 	{
 		Play play = Exploring(new Play());
 		play.Do("tap Sun", "wait 1");
@@ -80,6 +80,7 @@ public class ViewerTests
 		Assert.Contains("label: Solar Probe\nlabel: This probe flies", screen);
 		Assert.DoesNotContain("Mass", screen);
 		Assert.Contains("StarMap: hidden", screen);
+		Assert.DoesNotContain("music", play.Do("wait 1", "screen"));
 		Assert.DoesNotContain("Drag to spin", play.Do("tap FullScreenButton", "screen"));
 	}
 
