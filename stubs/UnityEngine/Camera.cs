@@ -1,6 +1,6 @@
 // Stand-in for Unity's Camera: perspective (vertical fieldOfView) and orthographic
 // (orthographicSize) rays and projections over Screen's size. Camera.main is the enabled camera
-// tagged "MainCamera". Nothing is drawn.
+// tagged "MainCamera". Nothing is drawn; depth only says which camera would draw over another.
 using System;
 
 namespace UnityEngine
@@ -10,6 +10,7 @@ namespace UnityEngine
 		public float fieldOfView = 60;
 		public bool orthographic;
 		public float orthographicSize = 5;
+		public float depth;
 
 		public static Camera main
 		{
