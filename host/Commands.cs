@@ -98,12 +98,14 @@ public class Commands
 		Frames(FrameTime);
 	}
 
-	// Two fingers 200 pixels apart about the point, drawn apart (or together) by delta.
+	// Two fingers about the point, 200 pixels apart (more for a larger pinch-in), drawn apart (or
+	// together) by delta.
 	static void Pinch(float delta, Vector2 at)
 	{
+		float start = Math.Max(100, 50 - delta / 2);
 		for (int i = 0; i <= 10; i++)
 		{
-			float half = 100 + delta / 2 * i / 10f;
+			float half = start + delta / 2 * i / 10f;
 			Touch(at - new Vector2(half, 0), at + new Vector2(half, 0));
 			Frames(FrameTime);
 		}

@@ -17,7 +17,9 @@ public static partial class Scenes
 		GameObject pivot = Build.Make("CavePivot", null, 0, 0, -5000);
 		cave.cameraPivot = pivot.transform;
 		GameObject camera = Build.Make("CaveCamera", pivot);
-		camera.AddComponent<Camera>().enabled = false;
+		Camera caveCamera = camera.AddComponent<Camera>();
+		caveCamera.enabled = false;
+		caveCamera.depth = 1;
 		camera.AddComponent<GyroController>().CameraPivot = pivot;
 		camera.GetComponent<GyroController>().enabled = false;
 		camera.AddComponent<GyroControllah>().enabled = false;

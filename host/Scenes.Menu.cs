@@ -95,7 +95,7 @@ public static partial class Scenes
 		tabs.ProbeIconBackground = Tab("ProbesTab", left, 150, "ShowProbes", out tabs.ProbeIcon);
 		tabs.ScalarIconBackground = Tab("ScaleTab", left, 50, "ShowScalar", out tabs.ScalarIcon);
 		tabs.SolarIconBackground = Tab("SolarTab", left, -50, "ShowSolarSystem", out tabs.SolarIcon);
-		Build.Button("BackButton", left, 80, -250, m, "ReturnMainMenu", "BACK");
+		Build.Button("BackButton", left, 80, 350, m, "ReturnMainMenu", "BACK");
 		GameObject flip = Build.Button("CameraButton", left, 80, -150, null, "FlipCamera", "CAMERA");
 		flip.GetComponent<UIButtonMessage>().target = flip;
 		flip.AddComponent<ReverseCameraButton>().highLight = Build.Make("CameraHighlight", flip).AddComponent<UISprite>().gameObject;
@@ -134,7 +134,7 @@ public static partial class Scenes
 		Build.Label("ExploreOnly", explore, "Explore", 420, 350).gameObject.AddComponent<QNAExploreModeObject>().showDuring = MainController.MapModeVersions.Explore;
 
 		// The launch sequence's button, and the toggle that shows or hides it.
-		GameObject launchPanel = Build.Make("LaunchPanel", explore, 420, -150);
+		GameObject launchPanel = Build.Make("LaunchPanel", explore, 420, 50);
 		RocketSequence launch = Build.Make("LaunchControl", launchPanel).AddComponent<RocketSequence>();
 		launch.gameObject.AddComponent<AudioSource>().clip = Sound("rocket");
 		launch.launchButton = Build.Button("LaunchButton", launchPanel, 0, 0, launch.gameObject, "OnClick", "LAUNCH");
@@ -142,7 +142,7 @@ public static partial class Scenes
 		launch.launchAssembly = Hidden(Build.Make("LaunchAssembly", nodes, 4.5f, 0.5f, -3));
 		launch.startPosition = Build.Make("LaunchStart", nodes, 4.5f, 0.5f, -3).transform;
 		launch.endPosition = Build.Make("LaunchEnd", nodes, 4.5f, 12, -3).transform;
-		GameObject launchToggle = Build.Button("LaunchToggle", explore, 420, -250, null, null);
+		GameObject launchToggle = Build.Button("LaunchToggle", explore, 420, -50, null, null);
 		LaunchButtonToggle showHide = launchToggle.AddComponent<LaunchButtonToggle>();
 		showHide.launchButton = launchPanel;
 		showHide.showHideLabel = Build.Label("LaunchToggleLabel", launchToggle, string.Empty);

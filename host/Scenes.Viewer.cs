@@ -58,9 +58,10 @@ public static partial class Scenes
 		main.ViewerNextNodeButton = Build.Button("NextButton", viewer, -20, 0, m, "NextNode", ">", 80, 80);
 		GameObject back = Build.Button("ViewerBack", viewer, -480, -330, m, "CloseViewer", string.Empty, 120, 80);
 		back.AddComponent<ViewerBackButton>();
+		// The phone's back key presses the viewer's back button, wherever that leads.
 		SendMessageOnClick escape = Build.Make("ViewerEscape", viewer).AddComponent<SendMessageOnClick>();
-		escape.target = m;
-		escape.messageToSend = "CloseViewer";
+		escape.target = back;
+		escape.messageToSend = "OnClick";
 		escape.TriggerOnEscape = true;
 
 		// Two ways to turn between a body and its probe.

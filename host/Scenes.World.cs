@@ -39,12 +39,13 @@ public static partial class Scenes
 		return node;
 	}
 
+	// The viewer's previous and next walk round the chain.
 	static void Link(Node[] chain)
 	{
 		for (int i = 0; i < chain.Length; i++)
 		{
-			if (i > 0) chain[i].prevNode = chain[i - 1];
-			if (i < chain.Length - 1) chain[i].nextNode = chain[i + 1];
+			chain[i].prevNode = chain[(i + chain.Length - 1) % chain.Length];
+			chain[i].nextNode = chain[(i + 1) % chain.Length];
 		}
 	}
 

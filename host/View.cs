@@ -20,15 +20,15 @@ static class View
 	static bool OnScreen(Vector3 p) { return p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height; }
 
 	/// <summary>
-	/// The UI camera for what lies under the UI root; otherwise the first enabled camera that
-	/// has the object on its screen. Null when none shows it.
+	/// The UI camera for what lies under the UI root; otherwise the enabled world camera drawn on
+	/// top, when the object is on its screen. Null when none shows it.
 	/// </summary>
 	public static Camera CameraFor(GameObject go)
 	{
 		Camera ui = UICamera.mainCamera;
-		if (go.GetComponentInParent<UIRoot>() != null) return ui != null && OnScreen(ui.WorldToScreenPoint(Center(go))) ? ui : null;
-		return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>()
-			.FirstOrDefault(c => c != ui && c.enabled && OnScreen(c.WorldToScreenPoint(Center(go))));
+		Camera cam = go.GetComponentInParent<UIRoot>() != null ? ui : Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>()
+			.Where(c => c != ui && c.enabled).OrderByDescending(c => c.depth).FirstOrDefault();
+		return cam != null && OnScreen(cam.WorldToScreenPoint(Center(go))) ? cam : null;
 	}
 
 	public static bool Shown(GameObject go)

@@ -102,17 +102,21 @@ public class QuizTests
 	}
 
 	[Fact]
-	public void AVideoLockVanishesWhenTappedAndStaysGoneAfterARestart()
+	public void VideoLocksVanishWhenTheirKeyIsViewedOrTheLockTappedAndStayGoneAfterARestart()
 	{
 		Play play = new Play().Started();
-		Assert.Contains("EarthFilmLock", play.Do("tap ExtrasButton", "wait 1.2", "screen"));
-		string screen = play.Do("tap EarthFilmLock", "screen");
-		Assert.DoesNotContain("EarthFilmLock,", screen);
-		Assert.Contains("MoonFilmLock,", screen);
+		Assert.Contains("MoonFilmLock", play.Do("tap ExtrasButton", "wait 1.2", "screen"));
+		// The moon's model holds the key to the moon film.
+		play.Do("tap ExtrasClose", "wait 1.2", "tap ExploreButton", "track Map_Full found", "wait 1", "tap AuthCheckOk", "tap ExploreTutorialOk",
+			"tap MoonsChartButton", "tap StartTapMe", "wait 4", "tap Moon", "wait 1", "tap ViewerBack", "wait 1", "tap BackButton");
+		string screen = play.Do("tap ExtrasButton", "wait 1.2", "screen");
+		Assert.DoesNotContain("MoonFilmLock", screen);
+		Assert.Contains("EarthFilmLock,", screen);
+		Assert.DoesNotContain("EarthFilmLock,", play.Do("tap EarthFilmLock", "screen"));
 		play = new Play(o => o.dataFolder = play.options.dataFolder).Started();
 		screen = play.Do("tap ExtrasButton", "wait 1.2", "screen");
-		Assert.DoesNotContain("EarthFilmLock,", screen);
-		Assert.Contains("MoonFilmLock,", screen);
+		Assert.DoesNotContain("EarthFilmLock", screen);
+		Assert.DoesNotContain("MoonFilmLock", screen);
 	}
 
 	[Fact]
