@@ -17,12 +17,6 @@ static class Build
 		return go;
 	}
 
-	public static GameObject Hidden(GameObject go)
-	{
-		go.SetActive(false);
-		return go;
-	}
-
 	public static UILabel Label(string name, GameObject parent, string text, float x = 0, float y = 0)
 	{
 		UILabel label = Make(name, parent, x, y).AddComponent<UILabel>();

@@ -83,8 +83,8 @@ public static partial class Scenes
 		surface.AddComponent<BoxCollider>().size = new Vector3(12, 0, 8);
 		surface.layer = 8;
 
-		planetObjects = Build.Hidden(Build.Make("PlanetObjects", nodes));
-		probeObjects = Build.Hidden(Build.Make("ProbeObjects", nodes));
+		planetObjects = Hidden(Build.Make("PlanetObjects", nodes));
+		probeObjects = Hidden(Build.Make("ProbeObjects", nodes));
 		main.PlanetObjects = planetObjects;
 		main.ProbeObjects = probeObjects;
 		planetScalar = planetObjects.AddComponent<PlanetScalar>();
@@ -116,7 +116,7 @@ public static partial class Scenes
 		planetScalar.URANUS = slots[7];
 		planetScalar.NEPTUNE = slots[8];
 		planetScalar.PLUTO = slots[9];
-		planetScalar.darkCircles = Build.Hidden(Build.Make("DarkCircles", planetObjects));
+		planetScalar.darkCircles = Hidden(Build.Make("DarkCircles", planetObjects));
 
 		// The moon's model unlocks the moon film in the extras.
 		GameObject moonModel = Model("MoonModel");
@@ -181,7 +181,11 @@ public static partial class Scenes
 		cover.AddComponent<BoxCoverScene>().mScene = Build.Make("BoxCoverScene", cover);
 	}
 
-	static GameObject Hidden(GameObject go) { return Build.Hidden(go); }
+	static GameObject Hidden(GameObject go)
+	{
+		go.SetActive(false);
+		return go;
+	}
 
 	static GameObject TapMe(string name, GameObject parent, float x, float y, float z)
 	{

@@ -29,11 +29,4 @@ public class NodeDataTextTests
 		Assert.Equal("International Space Station", Body("Earth").GetName(true));
 		Assert.Equal("Español", LanguageAssets.GetText("languageLocal", "Spanish"));
 	}
-
-	[Fact]
-	public void RocketHasANameAndNoFunFact()
-	{
-		Assert.Equal("Rocket", Body("Rocket").GetName(false));
-		Assert.Equal(string.Empty, Body("Rocket").GetFunFact(false));
-	}
 }

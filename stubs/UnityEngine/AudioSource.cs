@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1;
 		public float spatialBlend = 1;
 		[System.NonSerialized]
 		float playStart = -1;

@@ -72,7 +72,6 @@ namespace UnityEngine
 				}
 				return new Vector3(Wrap((float)ex), Wrap((float)ey), Wrap((float)ez));
 			}
-			set { this = Euler(value); }
 		}
 
 		static float Wrap(float angle)

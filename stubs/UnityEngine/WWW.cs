@@ -1,5 +1,5 @@
 // Stand-in for Unity's WWW, for file:// addresses only (the scripts read downloaded files with
-// it); anything else fails with an error.
+// it); anything else, like a missing file, gives no bytes.
 using System.IO;
 
 namespace UnityEngine
@@ -14,13 +14,10 @@ namespace UnityEngine
 			{
 				path = "/" + url.Substring("file://".Length).TrimStart('/');
 				if (File.Exists(path)) bytes = File.ReadAllBytes(path);
-				else error = "Couldn't open file " + path;
 			}
-			else error = "Cannot connect to destination host";
 		}
 
 		public bool isDone { get { return true; } }
-		public string error { get; private set; }
 		public byte[] bytes { get; private set; }
 
 		/// <summary>
