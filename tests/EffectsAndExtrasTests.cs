@@ -56,7 +56,8 @@ public class EffectsAndExtrasTests
 		Assert.Contains("screens: MainMenu\n", menu);
 		Assert.DoesNotContain("label: 3", menu);
 		Assert.DoesNotContain("rocket", menu);
-		// The quiz's map mode is not explore: the rocket puts its countdown away and turns off.
+		// The quiz's map mode is not explore: the rocket puts its countdown away and turns off. With
+		// the default seed the quiz's first question is a planet's, so the rocket is shown and runs.
 		play.Do("tap QuizButton", "wait 1");
 		Assert.False(Play.Get("Countdown").activeSelf);
 		Assert.False(Play.Get<Collider>("Rocket").enabled);

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -27,6 +29,7 @@ class Play
 		MainController.isTrackingDemo = false;
 		ChartModeObject.currentChartType = ChartModeObject.ChartType.WithMoons;
 		PlacematTrackerBehaviour.usingPlacemat = false;
+		((Queue<string>)typeof(QuestionList).GetField("last10Asked", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		ChartImageSwapper.RefreshChartImage();
 		UnityEngine.Debug.output = TextWriter.Null;
 		Program.Boot(options);

@@ -1,15 +1,12 @@
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class QuizTests
 {
-	// Into the quiz with the map found. A new process starts with no recent questions, so with the
-	// default seed the first question asks for the space station, a probe question.
+	// Into the quiz with the map found. With the default seed the first question asks for the
+	// space station, a probe question.
 	static Play Quiz()
 	{
-		((Queue<string>)typeof(QuestionList).GetField("last10Asked", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		Play play = new Play().Started();
 		play.Do("tap QuizButton", "track Map_Full found", "tap AuthCheckOk", "tap QuizTutorialOk", "wait 1");
 		return play;
