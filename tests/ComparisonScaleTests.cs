@@ -4,8 +4,6 @@ using Xunit;
 
 public class ComparisonScaleTests
 {
-	// Into explore mode with the map found and the planets shown.
-	static readonly string[] planets = { "wait 2", "tap ExploreButton", "track Map_Full found", "wait 1", "tap ExploreTutorialOk", "tap MoonsChartButton", "tap AuthCheckOk", "tap StartTapMe", "wait 4" };
 	// Three planets viewed: scale mode unlocks.
 	static readonly string[] viewThree = { "tap Earth", "wait 1", "tap ViewerBack", "wait 1", "tap Mars", "wait 1", "tap ViewerBack", "wait 1", "tap Venus", "wait 1", "tap UnlockDismiss", "tap ViewerBack", "wait 1" };
 
@@ -14,8 +12,8 @@ public class ComparisonScaleTests
 	[Fact]
 	public void ComparingEarthWithMarsThenTheSunWithJupiter()
 	{
-		Play play = new Play();
-		play.Do(planets);
+		Play play = new Play().Started();
+		play.Do(Play.Explore);
 		Assert.Contains("screens: ExploreUI, ScaleLocked\n", play.Do("tap ScaleTab", "wait 1", "screen"));
 		Assert.DoesNotContain("Tap a planet to compare", play.Do("tap ScaleLockedOk", "screen"));
 		play.Do(viewThree);
@@ -45,7 +43,7 @@ public class ComparisonScaleTests
 	{
 		Play play = new Play().Started();
 		PlayerPrefs.SetInt("ObjectsViewed", 3);
-		play.Do(planets.Skip(1).ToArray());
+		play.Do(Play.Explore);
 		play.Do("wait 1", "tap UnlockDismiss", "tap ScaleTab", "wait 4", "tap 0-Sun", "tap 9-Pluto");
 		// Above a million, above one, above 1/100,000, and below; exactly one is in the fourth band.
 		string centre = Centre(play);
@@ -66,8 +64,8 @@ public class ComparisonScaleTests
 	[Fact]
 	public void TrueScaleTogglesOnceUnlockedAndTellsWhyNot()
 	{
-		Play play = new Play();
-		play.Do(planets);
+		Play play = new Play().Started();
+		play.Do(Play.Explore);
 		string screen = play.Do("tap TrueScaleButton", "wait 1", "screen");
 		Assert.Contains("screens: ExploreUI, ScaleHelper\n", screen);
 		Assert.Contains("label: Scale Mode isn't unlocked yet! /  / Press \"EXTRA\" to see what other unlockables there are.\n", screen);

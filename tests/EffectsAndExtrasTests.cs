@@ -5,9 +5,6 @@ using Xunit;
 
 public class EffectsAndExtrasTests
 {
-	// From the menu to explore mode on the found map, the planets shown.
-	static readonly string[] Explore = { "tap ExploreButton", "track Map_Full found", "wait 1", "tap AuthCheckOk", "tap ExploreTutorialOk", "tap MoonsChartButton", "tap StartTapMe", "wait 4" };
-
 	static string[] Tappable(string screen)
 	{
 		return screen.Split('\n').First(l => l.StartsWith("tap: ")).Substring(5).Split(", ");
@@ -23,7 +20,7 @@ public class EffectsAndExtrasTests
 	{
 		Play play = new Play();
 		PlayerPrefs.SetInt("ObjectsViewed", 9);
-		play.Started().Do(Explore);
+		play.Started().Do(Play.Explore);
 		return play;
 	}
 
@@ -31,7 +28,7 @@ public class EffectsAndExtrasTests
 	public void TheRocketCountsDownOnlyOnceUnlockedThenLaunchesAndHidesItsShip()
 	{
 		Play play = new Play().Started();
-		play.Do(Explore);
+		play.Do(Play.Explore);
 		Assert.DoesNotContain("Rocket", Tappable(play.Do("screen")));
 		PlayerPrefs.SetInt("ObjectsViewed", 9);
 		string[] count = { play.Do("wait 0.1", "tap Rocket", "screen"), play.Do("wait 0.6", "screen"), play.Do("wait 1", "screen"), play.Do("wait 1", "screen") };
@@ -133,7 +130,7 @@ public class EffectsAndExtrasTests
 		Assert.Contains("MusicOn: shown", playing);
 		Assert.Contains("web page: " + Play.Get<InlineURLOnClick>("LinkButton").url + "\n", play.Do("tap LinkButton", "screen"));
 
-		play.Do(Explore.Take(6).ToArray());
+		play.Do(Play.Explore.Take(6).ToArray());
 		Assert.Contains("CameraHighlight: shown", play.Do("tap CameraButton", "look CameraHighlight"));
 		Assert.Equal(CameraDevice.CameraDirection.CAMERA_FRONT, CameraDevice.Instance.GetCameraDirection());
 		Assert.Contains("CameraHighlight: hidden", play.Do("tap CameraButton", "look CameraHighlight"));
@@ -149,7 +146,7 @@ public class EffectsAndExtrasTests
 	{
 		Play play = new Play().Started();
 		Assert.NotEqual(Last(play.Do("look ExploreButton")), Last(play.Do("wait 0.5", "look ExploreButton")));
-		play.Do(Explore);
+		play.Do(Play.Explore);
 		Assert.Equal(3100, Play.Get<Renderer>("StartTapMe").sharedMaterial.renderQueue);
 		string still = Last(play.Do("tap BackButton", "wait 1", "look ExploreButton"));
 		Assert.Contains("scale (1.00, 1.00, 1.00), colour RGBA(1.000, 1.000, 1.000, 1.000)", still);
@@ -172,7 +169,7 @@ public class EffectsAndExtrasTests
 		Assert.Contains("AlignSun: shown, position (" + alignX + ", 120.00", play.Do("tap AlignButton", "look AlignSun"));
 		play.Do("tap AlignClose", "tap QuizButton", "wait 1", "tap QuizBack");
 		Assert.Equal(lineWidth, Play.Get<UILabel>("Question").lineWidth);
-		play.Do(Explore);
+		play.Do(Play.Explore);
 		Assert.Contains("ModelPivot: shown, position (" + pivotX + ", 0.00", play.Do("tap Earth", "wait 1", "look ModelPivot"));
 		Assert.Equal(clip, Play.Get<UIPanel>("TextPanel").clipRange.z, 2);
 		// The viewer's Escape closes it.

@@ -47,6 +47,11 @@ class Play
 	}
 
 	/// <summary>
+	/// From the main menu into explore mode, on the whole map with the planets shown.
+	/// </summary>
+	public static readonly string[] Explore = { "tap ExploreButton", "track Map_Full found", "wait 1", "tap AuthCheckOk", "tap ExploreTutorialOk", "tap MoonsChartButton", "tap StartTapMe", "wait 4" };
+
+	/// <summary>
 	/// Through the preloader to the main menu.
 	/// </summary>
 	public Play Started()

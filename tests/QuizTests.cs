@@ -72,7 +72,7 @@ public class QuizTests
 	public void ViewsUnlockScaleModeWithAPopupAndTheExtrasShowItTenTapsUnlockAll()
 	{
 		Play play = new Play().Started();
-		play.Do("tap ExploreButton", "tap ExploreTutorialOk", "tap MoonsChartButton", "track Map_Full found", "tap AuthCheckOk", "tap StartTapMe", "wait 3");
+		play.Do(Play.Explore);
 		string screen = play.Do("tap Earth", "tap ViewerBack", "tap Mars", "tap ViewerBack", "tap Venus", "wait 1.2", "screen");
 		Assert.Contains("screens: UnlockPopup, Viewer\n", screen);
 		Assert.Contains("label: Scale Mode\nlabel: Scale Mode is unlocked! Now you can compare the sizes of the planets.\n", screen);
@@ -104,8 +104,9 @@ public class QuizTests
 		Play play = new Play().Started();
 		Assert.Contains("MoonFilmLock", play.Do("tap ExtrasButton", "wait 1.2", "screen"));
 		// The moon's model holds the key to the moon film.
-		play.Do("tap ExtrasClose", "wait 1.2", "tap ExploreButton", "track Map_Full found", "wait 1", "tap AuthCheckOk", "tap ExploreTutorialOk",
-			"tap MoonsChartButton", "tap StartTapMe", "wait 4", "tap Moon", "wait 1", "tap ViewerBack", "wait 1", "tap BackButton");
+		play.Do("tap ExtrasClose", "wait 1.2");
+		play.Do(Play.Explore);
+		play.Do("tap Moon", "wait 1", "tap ViewerBack", "wait 1", "tap BackButton");
 		string screen = play.Do("tap ExtrasButton", "wait 1.2", "screen");
 		Assert.DoesNotContain("MoonFilmLock", screen);
 		Assert.Contains("EarthFilmLock,", screen);

@@ -127,7 +127,7 @@ public class TrackingTests
 	public void LockedTabsShowHelpersAndTheSolarViewCountsAYearAnOrbit()
 	{
 		Play play = new Play().Started();
-		play.Do("track Map_Full found", "tap AuthCheckOk", "tap ExploreButton", "wait 1", "tap ExploreTutorialOk", "tap MoonsChartButton", "tap StartTapMe", "wait 4");
+		play.Do(Play.Explore);
 		Assert.DoesNotContain("Astronaut", play.Do("screen"));
 		Assert.Contains("screens: ExploreUI, ScaleLocked\n", play.Do("tap ScaleTab", "wait 1", "screen"));
 		Assert.Contains("screens: ExploreUI, SolarLocked\n", play.Do("tap ScaleLockedOk", "tap SolarTab", "wait 1", "screen"));

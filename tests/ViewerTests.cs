@@ -9,7 +9,7 @@ public class ViewerTests
 	// Explore mode with the whole map tracked and the planets shown.
 	static Play Exploring(Play play)
 	{
-		play.Started().Do("tap ExploreButton", "track Map_Full found", "wait 1", "tap ExploreTutorialOk", "tap MoonsChartButton", "tap AuthCheckOk", "tap StartTapMe", "wait 3");
+		play.Started().Do(Play.Explore);
 		return play;
 	}
 
