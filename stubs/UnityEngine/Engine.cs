@@ -38,11 +38,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToList()) DestroyNow(go);
-			objects.Clear();
-			components.Clear();
-			coroutines.Clear();
-			destroys.Clear();
+			Unload();
 			scheduled.Clear();
 			scenes.Clear();
 			errors.Clear();
@@ -63,11 +59,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void LoadScene(string name)
 		{
-			foreach (GameObject go in objects.ToList()) DestroyNow(go);
-			objects.Clear();
-			components.Clear();
-			coroutines.Clear();
-			destroys.Clear();
+			Unload();
 			loadedScene = name;
 			Time.LevelLoaded();
 			loading = true;
@@ -81,6 +73,17 @@ namespace UnityEngine
 			}
 			foreach (Component c in components.ToList())
 				if (c.gameObject.inScene && c.gameObject.activeInHierarchy) Activate(c);
+		}
+
+		// Destroys every object of the scene and forgets its components, coroutines and pending
+		// destroys.
+		static void Unload()
+		{
+			foreach (GameObject go in objects.ToList()) DestroyNow(go);
+			objects.Clear();
+			components.Clear();
+			coroutines.Clear();
+			destroys.Clear();
 		}
 
 		internal static AsyncOperation LoadLevelAsync(string name)
