@@ -1305,6 +1305,7 @@ public class MainController : MonoBehaviour
 				yield break;
 			}
 			yield return null;
+			if (!isTweening) yield break;
 		}
 	}
 

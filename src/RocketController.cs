@@ -23,6 +23,7 @@ public class RocketController : MonoBehaviour {
 				GetComponent<Collider>().enabled = false;
 				// Stopping by name only works because the coroutine was started with a string.
 				StopCoroutine("StartSimulation");
+				isGoing = false;
 				theShip.SetActive(false);
 				countDown.SetActive(false);
 				GetComponent<AudioSource>().Stop();
@@ -35,6 +36,11 @@ public class RocketController : MonoBehaviour {
 	}
 
 	bool isGoing;
+
+	void OnDisable () {
+		isGoing = false;
+		countDown.SetActive(false);
+	}
 
 	void OnClick () {
 		StartCoroutine("StartSimulation");
@@ -73,8 +79,6 @@ public class RocketController : MonoBehaviour {
 			yield return null;
 		}
 		theShip.SetActive(false);
-		// If the coroutine is stopped from Update, this line is never reached and isGoing stays
-		// true, blocking later launches.
 		isGoing = false;
 	}
 }

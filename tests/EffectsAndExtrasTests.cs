@@ -46,13 +46,22 @@ public class EffectsAndExtrasTests
 	}
 
 	[Fact]
-	public void LeavingExploreModeCancelsTheCountdown()
+	public void LeavingExploreModeCancelsTheCountdownAndANewTapLaunchesAgain()
 	{
 		Play play = RocketUnlocked();
 		string menu = play.Do("tap Rocket", "wait 1", "tap BackButton", "wait 1", "screen");
 		Assert.Contains("screens: MainMenu\n", menu);
 		Assert.DoesNotContain("label: 3", menu);
 		Assert.DoesNotContain("rocket", menu);
+		// Back at the planets, a new tap counts down again and launches.
+		play.Do("tap ExploreButton", "tap ExploreTutorialOk", "tap MoonsChartButton", "tap StartTapMe", "wait 4");
+		string[] count = { play.Do("tap Rocket", "screen"), play.Do("wait 0.6", "screen"), play.Do("wait 1", "screen"), play.Do("wait 1", "screen") };
+		Assert.Contains("label: !!!\n", count[0]);
+		Assert.Contains("label: 3\n", count[1]);
+		Assert.Contains("label: 2\n", count[2]);
+		Assert.Contains("label: 1\n", count[3]);
+		Assert.Contains("Ship: shown", play.Do("wait 1", "look Ship"));
+		play.Do("tap BackButton", "wait 1");
 		// The quiz's map mode is not explore: the rocket puts its countdown away and turns off. With
 		// the default seed the quiz's first question is a planet's, so the rocket is shown and runs.
 		play.Do("tap QuizButton", "wait 1");

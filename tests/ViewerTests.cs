@@ -36,6 +36,8 @@ public class ViewerTests
 		screen = play.Do("tap Earth", "wait 1", "screen");
 		Assert.Contains("Viewer", Screens(screen));
 		Assert.Contains("label: Earth\nlabel: Earth is our home", screen);
+		// The first body opened after the planets' transition says its name too.
+		Assert.Contains("earth-name", screen);
 		Assert.Empty(Icons(play));
 		Assert.Contains("EarthModel(Clone): shown", play.Do("look EarthModel(Clone)"));
 		Assert.Equal(10, PlayerPrefs.GetInt("ObjectsViewed"));
