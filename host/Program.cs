@@ -44,6 +44,8 @@ public static class Program
 		Commands commands = new Commands(Console.Out);
 		string line;
 		while ((line = Console.ReadLine()) != null) commands.Run(line);
+		// The end of the input is the app quitting, as the engine's quit, which writes PlayerPrefs.
+		Engine.Reset();
 		return 0;
 	}
 

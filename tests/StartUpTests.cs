@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -26,6 +28,36 @@ public class StartUpTests
 		Assert.Contains("screens: MainMenu\n", screen);
 		Assert.Contains("ExploreButton, QuizButton", screen);
 		Assert.Contains("sounds: music", screen);
+	}
+
+	// Program.Main reading the lines as its input; what it printed.
+	static string Run(string dataFolder, params string[] lines)
+	{
+		TextReader input = Console.In;
+		TextWriter output = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetIn(new StringReader(string.Join("\n", lines)));
+		Console.SetOut(printed);
+		try
+		{
+			Assert.Equal(0, Program.Main(new[] { "--data", dataFolder }));
+		}
+		finally
+		{
+			Console.SetIn(input);
+			Console.SetOut(output);
+		}
+		return printed.ToString();
+	}
+
+	[Fact]
+	public void TheEndOfTheInputQuitsTheAppSoASecondStartKeepsTheTenTapUnlock()
+	{
+		string dataFolder = new Play().options.dataFolder;
+		Run(dataFolder, new[] { "wait 2", "tap ExtrasButton", "wait 1.2" }.Concat(Enumerable.Repeat("tap ExtrasTitle", 10)).ToArray());
+		// Another process: nothing of the first run is left in memory.
+		new Play();
+		Assert.Contains("label: ObjectsViewed\nlabel: 999\n", Run(dataFolder, "wait 2", "tap ExtrasButton", "wait 1.2", "screen"));
 	}
 
 	[Fact]
