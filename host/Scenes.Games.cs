@@ -41,7 +41,10 @@ public static partial class Scenes
 		head.ALLHEAD = Build.Make(name + "Model", window);
 		head.VisorObject = Build.Make(name + "Visor", head.ALLHEAD);
 		head.ARCamera = arCamera;
-		head.cullPlane = Hidden(Build.Make(name + "CullPlane", window));
+		// Behind the head's buttons and in front of the rest, so a touch meant for the head never
+		// reaches the map.
+		head.cullPlane = Hidden(Build.Make(name + "CullPlane", window, 0, 0, 10));
+		head.cullPlane.AddComponent<BoxCollider>().size = new Vector3(4000, 4000, 0);
 		Build.Label(name + "Hud", window, string.Empty, -400, 300).gameObject.AddComponent<UILabelGibberish>();
 		Build.Button(name + "VisorButton", window, 400, -300, window, "ToggleVisor", "VISOR");
 		Closer(name + "Close", window, 400, 330, "X");

@@ -97,7 +97,8 @@ public class EffectsAndExtrasTests
 	{
 		Play play = new Play();
 		PlayerPrefs.SetInt("QNACorrect", 4);
-		play.Started().Do("tap ExploreButton", "tap ExploreTutorialOk", "tap MoonsChartButton", "tap Astronaut", "wait 1");
+		play.Started().Do(Play.Explore);
+		play.Do("tap Astronaut", "wait 1");
 		return play;
 	}
 
@@ -112,6 +113,14 @@ public class EffectsAndExtrasTests
 		Assert.Contains("scale (220.00, 220.00, 220.00)", play.Do("pinch 400", "look AstronautHeadModel"));
 		Assert.Contains("rotation (270.0, 0.0, 0.0)", play.Do("tap AstronautHeadVisorButton", "wait 1.5", "look AstronautHeadVisor"));
 		Assert.Contains("rotation (0.0, 0.0, 0.0)", play.Do("tap AstronautHeadVisorButton", "wait 1.5", "look AstronautHeadVisor"));
+		// The head's cull plane keeps touches off the map: a drag that starts over a planet turns or
+		// moves the head and opens no viewer.
+		string head = play.Do("look AstronautHeadModel");
+		string screen = play.Do("screen");
+		Assert.DoesNotContain("Earth", screen.Substring(screen.IndexOf("tap: ")));
+		screen = play.Do("drag Earth 100 0", "wait 1", "screen");
+		Assert.Contains("screens: ExploreUI, AstronautHead\n", screen);
+		Assert.NotEqual(head, play.Do("look AstronautHeadModel"));
 		Assert.Contains("screens: ExploreUI\n", play.Do("tap AstronautHeadClose", "screen"));
 	}
 
