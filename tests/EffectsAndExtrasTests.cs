@@ -24,6 +24,20 @@ public class EffectsAndExtrasTests
 		return play;
 	}
 
+	// Taps the rocket: "!!!", then 3, 2 and 1 a second apart, then the countdown goes and the ship
+	// shows. Gives back the screen at the tap.
+	static string CountsDownAndLaunches(Play play)
+	{
+		string[] count = { play.Do("tap Rocket", "screen"), play.Do("wait 0.6", "screen"), play.Do("wait 1", "screen"), play.Do("wait 1", "screen") };
+		Assert.Contains("label: !!!\n", count[0]);
+		Assert.Contains("label: 3\n", count[1]);
+		Assert.Contains("label: 2\n", count[2]);
+		Assert.Contains("label: 1\n", count[3]);
+		Assert.DoesNotContain("Countdown", play.Do("wait 1", "screen"));
+		Assert.Contains("Ship: shown", play.Do("look Ship"));
+		return count[0];
+	}
+
 	[Fact]
 	public void TheRocketCountsDownOnlyOnceUnlockedThenLaunchesAndHidesItsShip()
 	{
@@ -31,15 +45,10 @@ public class EffectsAndExtrasTests
 		play.Do(Play.Explore);
 		Assert.DoesNotContain("Rocket", Tappable(play.Do("screen")));
 		PlayerPrefs.SetInt("ObjectsViewed", 9);
-		string[] count = { play.Do("wait 0.1", "tap Rocket", "screen"), play.Do("wait 0.6", "screen"), play.Do("wait 1", "screen"), play.Do("wait 1", "screen") };
-		Assert.Contains("screens: Countdown, ExploreUI\n", count[0]);
-		Assert.Contains("label: !!!\n", count[0]);
-		Assert.Contains("sounds: rocket", count[0]);
-		Assert.Contains("label: 3\n", count[1]);
-		Assert.Contains("label: 2\n", count[2]);
-		Assert.Contains("label: 1\n", count[3]);
-		Assert.DoesNotContain("Countdown", play.Do("wait 1", "screen"));
-		Assert.Contains("Ship: shown", play.Do("look Ship"));
+		play.Do("wait 0.1");
+		string tapped = CountsDownAndLaunches(play);
+		Assert.Contains("screens: Countdown, ExploreUI\n", tapped);
+		Assert.Contains("sounds: rocket", tapped);
 		Assert.True(Play.Get<ParticleSystem>("Flame").isPlaying);
 		Assert.Contains("Ship: hidden", play.Do("wait 14", "look Ship"));
 		Assert.False(Play.Get("Ship").activeSelf);
@@ -55,12 +64,7 @@ public class EffectsAndExtrasTests
 		Assert.DoesNotContain("rocket", menu);
 		// Back at the planets, a new tap counts down again and launches.
 		play.Do("tap ExploreButton", "tap ExploreTutorialOk", "tap MoonsChartButton", "tap StartTapMe", "wait 4");
-		string[] count = { play.Do("tap Rocket", "screen"), play.Do("wait 0.6", "screen"), play.Do("wait 1", "screen"), play.Do("wait 1", "screen") };
-		Assert.Contains("label: !!!\n", count[0]);
-		Assert.Contains("label: 3\n", count[1]);
-		Assert.Contains("label: 2\n", count[2]);
-		Assert.Contains("label: 1\n", count[3]);
-		Assert.Contains("Ship: shown", play.Do("wait 1", "look Ship"));
+		CountsDownAndLaunches(play);
 		play.Do("tap BackButton", "wait 1");
 		// The quiz's map mode is not explore: the rocket puts its countdown away and turns off. With
 		// the default seed the quiz's first question is a planet's, so the rocket is shown and runs.
