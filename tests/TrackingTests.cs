@@ -90,6 +90,8 @@ public class TrackingTests
 	[Fact]
 	public void ExploreModeShowsItsTutorialsThePlanetsAndTheTabs()
 	{
+		// A scene loaded before this one leaves its explore-only and quiz-only objects destroyed.
+		new Play().Started().Do("tap ExploreButton", "wait 1");
 		Play play = new Play().Started();
 		string screen = play.Do("track Map_Full found", "tap AuthCheckOk", "tap ExploreButton", "wait 1", "screen");
 		Assert.Contains("screens: ExploreUI, ChooseChart, ExploreTutorial\n", screen);

@@ -18,8 +18,9 @@ namespace UnityEngine
 		/// </summary>
 		internal virtual void Deactivated() { }
 
-		public GameObject gameObject { get { return mGameObject; } }
-		public Transform transform { get { return mGameObject.transform; } }
+		public GameObject gameObject { get { Alive(); return mGameObject; } }
+		internal GameObject gameObjectInternal { get { return mGameObject; } }
+		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return mGameObject.name; } set { mGameObject.name = value; } }
 		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
 

@@ -155,7 +155,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Behaviours()
 		{
-			return components.OfType<MonoBehaviour>().Where(b => b.gameObject.inScene).ToList();
+			return components.OfType<MonoBehaviour>().Where(b => b.gameObjectInternal.inScene).ToList();
 		}
 
 		static void Guard(Action a)
@@ -340,7 +340,7 @@ namespace UnityEngine
 		static void StopCoroutines(GameObject go)
 		{
 			foreach (Coroutine co in coroutines)
-				if (co.owner.gameObject == (object)go) co.done = true;
+				if (co.owner.gameObjectInternal == (object)go) co.done = true;
 		}
 
 		/// <summary>

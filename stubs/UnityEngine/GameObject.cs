@@ -24,7 +24,7 @@ namespace UnityEngine
 			mTransform = AddComponent<Transform>();
 		}
 
-		public Transform transform { get { return mTransform; } }
+		public Transform transform { get { Alive(); return mTransform; } }
 		public GameObject gameObject { get { return this; } }
 
 		public bool activeSelf { get { return mActiveSelf; } }

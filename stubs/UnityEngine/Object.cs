@@ -1,5 +1,5 @@
-// Stand-in for Unity's Object: destroyed objects equal null, Destroy waits for the end of the
-// frame, Instantiate deep-copies, and the Find calls see only active scene objects.
+// Stand-in for Unity's Object: destroyed objects equal null and their members throw, Destroy waits
+// for the end of the frame, Instantiate deep-copies, and the Find calls see only active scene objects.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,6 +25,12 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+
+		// A destroyed object's members throw, as the engine's do.
+		internal void Alive()
+		{
+			if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+		}
 
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t)
