@@ -603,7 +603,7 @@ public class MainController : MonoBehaviour
 
 		// The wrong-answer containers are walked from the end because each one is destroyed as the
 		// loop goes.
-		for (int i = wrongAnswerContainers.Count - 1; i > 0; i--)
+		for (int i = wrongAnswerContainers.Count - 1; i >= 0; i--)
 		{
 			GameObject o = wrongAnswerContainers[i];
 			o.transform.localScale = Vector3.one;

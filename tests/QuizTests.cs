@@ -48,6 +48,13 @@ public class QuizTests
 		Assert.Equal("39|25", PlayerPrefs.GetString("AllQuestionsAsked"));
 
 		Assert.Contains("screens: MainMenu\n", play.Do("tap QuizBack", "wait 1", "screen"));
+
+		// Back while a wrong answer still shrinks puts it back in its place.
+		play.Do("tap QuizButton", "tap QuizTutorialOk", "wait 1", "tap Mercury", "wait 0.3");
+		Assert.Equal("Mercury_BNContainer", Play.Get("Mercury").transform.parent.name);
+		Play.Get("QuizBack").SendMessage("OnClick");
+		play.Do("wait 2");
+		Assert.Equal("MercurySlot", Play.Get("Mercury").transform.parent.name);
 	}
 
 	[Fact]
