@@ -1152,11 +1152,15 @@ public class MainController : MonoBehaviour
 	{
 		currentNode = currentNode.prevNode;
 		SetNode(currentNode.mNodeData);
+		ViewerNextNodeButton.SetActive(currentNode.nextNode != null);
+		ViewerPrevNodeButton.SetActive(currentNode.prevNode != null);
 	}
 	public void NextNode()
 	{
 		currentNode = currentNode.nextNode;
 		SetNode(currentNode.mNodeData);
+		ViewerNextNodeButton.SetActive(currentNode.nextNode != null);
+		ViewerPrevNodeButton.SetActive(currentNode.prevNode != null);
 	}
 
 	public void ToggleViewerPrefab()

@@ -132,6 +132,12 @@ public class ViewerTests
 		// Five seconds idle, then a turn of 60 degrees a second.
 		Assert.Contains("value 0.10", play.Do("wait 6", "look PhaseSlider"));
 		Assert.Contains("screens: Viewer\n", play.Do("tap MoonPanelClose", "screen"));
+
+		// The chain ends at the moon; back at the Earth, its next is offered again.
+		Assert.Contains("PrevButton, ViewerBack", play.Do("screen"));
+		screen = play.Do("tap PrevButton", "wait 1", "screen");
+		Assert.Contains("label: Earth\n", screen);
+		Assert.Contains("PrevButton, NextButton, ViewerBack", screen);
 	}
 
 	[Fact]
