@@ -1098,7 +1098,7 @@ public class MainController : MonoBehaviour
 		Resources.UnloadUnusedAssets();
 		System.GC.Collect();
 
-		StartCoroutine(SetAudio());
+		StartCoroutine("SetAudio");
 
 		TheViewer.SetActive(true);
 		ViewedObjectName.text = nData.GetName(ProbeObjects.activeSelf);
@@ -1194,6 +1194,8 @@ public class MainController : MonoBehaviour
 
 	void CloseViewer()
 	{
+		// A clip still loading belongs to the body that is closing.
+		StopCoroutine("SetAudio");
 		GetComponent<AudioSource>().Stop();
 		isNodeVideo = false;
 		FingerGestures.OnFingerDragMove -= SpinViewerPreview;
@@ -1515,8 +1517,8 @@ public class MainController : MonoBehaviour
 			SolarSystemObjects.transform.localScale = Vector3.one * (Mathf.Clamp01(timeElapsed / tweenTime));
 			yield return null;
 		}
-		ProbeObjects.transform.localRotation = Quaternion.identity;
-		ProbeObjects.transform.localScale = Vector3.one;
+		SolarSystemObjects.transform.localRotation = Quaternion.identity;
+		SolarSystemObjects.transform.localScale = Vector3.one;
 	}
 
 	IEnumerator TweenHideSolar()
