@@ -256,6 +256,15 @@ public class MainController : MonoBehaviour
 		FingerGestures.OnPinchEnd += (Vector2 a, Vector2 b) => { isPinching = false; };
 	}
 
+	// The gesture events are static, so they would outlive this object.
+	void OnDestroy()
+	{
+		FingerGestures.OnFingerDown -= SendClick;
+		FingerGestures.OnFingerDragMove -= SpinViewerPreview;
+		FingerGestures.OnPinchMove -= PinchViewerPreview;
+		FingerGestures.OnTap -= TapViewerPreview;
+	}
+
 	/// <summary>
 	/// Clicks that hit anything under the NGUI camera are taken by the UI. Only other clicks reach
 	/// the world object under the pointer, as an OnClick message.

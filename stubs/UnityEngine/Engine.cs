@@ -257,6 +257,8 @@ namespace UnityEngine
 				Subtree(go, tree);
 				if (go.transform.parentInternal != null) go.transform.parentInternal.children.Remove(go.transform);
 				foreach (GameObject g in tree)
+					foreach (Component gc in g.components.ToList()) SendDestroy(gc);
+				foreach (GameObject g in tree)
 				{
 					g.destroyed = true;
 					foreach (Component gc in g.components) gc.destroyed = true;
@@ -265,10 +267,18 @@ namespace UnityEngine
 			else if (c != null)
 			{
 				if (c.gameObject.inScene && c.gameObject.activeInHierarchy) Deactivate(c);
+				SendDestroy(c);
 				c.destroyed = true;
 				StopCoroutines(c as MonoBehaviour, null);
 			}
 			else obj.destroyed = true;
+		}
+
+		// OnDestroy, to a script that was awake, before it is gone.
+		static void SendDestroy(Component c)
+		{
+			MonoBehaviour b = c as MonoBehaviour;
+			if (b != null && b.awoken) Messages.Call(b, "OnDestroy");
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
