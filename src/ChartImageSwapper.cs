@@ -57,7 +57,13 @@ public class ChartImageSwapper : MonoBehaviour
 		{			
 			string path = LanguageAssetsDownloader.GetLocalTexturePath(files[x]);
 			if ( Application.platform == RuntimePlatform.Android )
-				mats[x].mainTexture = new WWW("file:///"+path).texture;
+			{
+				WWW www = new WWW("file:///"+path);
+				yield return www;
+				if ( language != lastLanguage )
+					yield break;
+				mats[x].mainTexture = www.texture;
+			}
 			else
 			{
 				// An 8x8 texture marks a failed load, checked below by width 8.
@@ -98,7 +104,11 @@ public class ChartImageSwapper : MonoBehaviour
 		Texture2D mainImage = null;
 		if ( Application.platform == RuntimePlatform.Android )
 		{
-			mainImage = new WWW("file:///"+chartpath).texture;
+			WWW www = new WWW("file:///"+chartpath);
+			yield return www;
+			if ( language != lastLanguage )
+				yield break;
+			mainImage = www.texture;
 		}
 		else
 		{

@@ -91,9 +91,11 @@ public class LanguageTexture : MonoBehaviour
                 {
                     string loc = LanguageAssetsDownloader.GetLocalTexturePath(textureKey);
                     if(Application.platform == RuntimePlatform.Android){
-                        // On Android the path is read through a file URL; elsewhere the file must
-                        // exist before its bytes are read.
-                        tex = new WWW("file:///"+loc).texture;
+                        // On Android the path is read through a file URL, waited for here; elsewhere
+                        // the file must exist before its bytes are read.
+                        WWW www = new WWW("file:///"+loc);
+                        while(!www.isDone) {}
+                        tex = www.texture;
                     }else if(System.IO.File.Exists(loc)){
                         tex = new Texture2D(8,8);
                         tex.LoadImage(System.IO.File.ReadAllBytes(loc));
