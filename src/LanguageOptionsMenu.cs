@@ -57,7 +57,11 @@ public class LanguageOptionsMenu : MonoBehaviour
 			string path = Application.temporaryCachePath + "/flags/" + lang + ".png";
 
 			if(Application.platform == RuntimePlatform.IPhonePlayer)
-				flag.mainTexture = new WWW("file:///" + path).texture;
+			{
+				WWW www = new WWW("file:///" + path);
+				while(!www.isDone) {}
+				flag.mainTexture = www.texture;
+			}
 			else
 			{
 				// An 8x8 texture stays 8 wide when no file is loaded, which the width check below
