@@ -62,6 +62,9 @@ public static class Program
 		Screen.height = options.height;
 		SystemInfo.supportsGyroscope = options.gyroscope;
 		Application.platform = options.android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
+		// Android reads its streaming assets, which lie in the package, through an address.
+		string streaming = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+		Application.streamingAssetsPath = options.android ? "file://" + streaming : streaming;
 		Application.internetReachability = options.offline ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
 		UnityEngine.Random.InitState(options.seed);
 		Scenes.Register();

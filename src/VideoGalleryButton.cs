@@ -54,7 +54,10 @@ public class VideoGalleryButton : MonoBehaviour
             {
                 yield return null;
             }
-            File.WriteAllBytes(newPath, www.bytes);
+            // A failed read writes no copy, so the next start tries again.
+            if (string.IsNullOrEmpty(www.error))
+                File.WriteAllBytes(newPath, www.bytes);
+            www.Dispose();
         }
         else
         {

@@ -157,5 +157,15 @@ public class ViewerTests
 		Assert.Contains("movie: file://" + videos + "/SolarSystem.m4v (CancelOnInput)", screen);
 		Assert.DoesNotContain("Loading video", play.Do("wait 0.1", "screen"));
 		Assert.Contains("movie: file://" + videos + "/Moon.m4v (Full)", play.Do("tap MoonFilm", "wait 0.1", "screen"));
+
+		// Android reads the films through an address: one that can't be read leaves no copy, and
+		// the next start copies it.
+		play = new Play(o => o.android = true);
+		Application.streamingAssetsPath = "file:///nowhere";
+		play.Started().Do("tap ExtrasButton", "wait 1.5");
+		videos = Path.Combine(Application.persistentDataPath, "Videos");
+		Assert.False(File.Exists(Path.Combine(videos, "SolarSystem.m4v")));
+		new Play(o => { o.android = true; o.dataFolder = play.options.dataFolder; }).Started().Do("tap ExtrasButton", "wait 1.5");
+		Assert.True(File.Exists(Path.Combine(videos, "SolarSystem.m4v")));
 	}
 }

@@ -10,7 +10,7 @@ namespace UnityEngine
 	public class WWW : IDisposable
 	{
 		readonly string path;
-		readonly byte[] data = new byte[0];
+		readonly byte[] data;
 		readonly int frame = Time.frameCount;
 		bool waited;
 
@@ -26,8 +26,8 @@ namespace UnityEngine
 		bool finished { get { return waited || Time.frameCount > frame; } }
 
 		public bool isDone { get { waited = true; return true; } }
-		public byte[] bytes { get { return finished ? data : new byte[0]; } }
-		public string error { get { return finished && data.Length == 0 ? "couldn't read " + path : null; } }
+		public byte[] bytes { get { return finished && data != null ? data : new byte[0]; } }
+		public string error { get { return finished && data == null ? "couldn't read " + path : null; } }
 
 		/// <summary>
 		/// The picture at the address, or the 8x8 texture.
