@@ -109,6 +109,8 @@ public static partial class Scenes
 		Build.Button("RestoreButton", buy.mMenu, 0, 0, purchase, "ButtonRestore", "RESTORE");
 		Build.Button("CancelButton", buy.mMenu, 200, 0, purchase, "ButtonCancel", "CANCEL");
 		Build.Button("StoreButton", mainMenu, -300, -50, purchase, "OpenPurchaseMenu", "FULL APP");
+		// In the tracking demo, explore mode offers the full app too.
+		Build.Button("FullModeButton", main.ExploreModeUI, 420, -150, purchase, "OpenPurchaseMenu", "FULL APP").AddComponent<UnlockFullModeButton>();
 
 		IAPHandler store = Build.Make("IAPHandler", null).AddComponent<IAPHandler>();
 		GameObject s = store.gameObject;

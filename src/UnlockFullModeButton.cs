@@ -16,8 +16,6 @@ public class UnlockFullModeButton : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
     {
-        Destroy(gameObject);
-        
         mCollider = this.GetComponent<Collider>();
         mSprite = this.GetComponentInChildren<UISprite>();
         mLabel = this.GetComponentInChildren<UILabel>();
@@ -30,7 +28,6 @@ public class UnlockFullModeButton : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        gameObject.SetActive(false);
         if (isEnabled)
         {
             if (MainController.knownTrackers.Count == 0)

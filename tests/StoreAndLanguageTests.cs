@@ -38,6 +38,13 @@ public class StoreAndLanguageTests
 		}
 		Assert.False(IAPHandler.isFullModeUnlocked);
 		Assert.Equal(0, PlayerPrefs.GetInt("UNLOCK_" + Full));
+
+		// Explore mode offers the full app only in the tracking demo, while a piece is tracked.
+		play.Do("tap CancelButton");
+		Assert.DoesNotContain("FullModeButton", play.Do(Play.Explore) + play.Do("screen"));
+		MainController.isTrackingDemo = true;
+		Assert.Contains("PurchaseMenu", play.Do("wait 0.1", "tap FullModeButton", "screen"));
+		Assert.DoesNotContain("FullModeButton", play.Do("tap CancelButton", "track Map_Full lost", "wait 0.1", "screen"));
 		Assert.Empty(Engine.errors);
 	}
 
