@@ -27,7 +27,7 @@ public class PulsingButton : MonoBehaviour {
 		}
 	}	
 	void OnClick () {
-		if (mSprite.color.a == 0) {
+		if (mSprite && mSprite.color.a == 0) {
 			return;
 		}
 		// One tap stops the pulse for good; OnDisable then restores scale and colour.
