@@ -37,9 +37,9 @@ public class EasterEggAstronaut : MonoBehaviour
 	{
 		Vector3 eulerAngles = this.VisorObject.transform.localRotation.eulerAngles;
 		bool isClosing = false;
-		// Exact float compare against the 270° the closed endpoint yields as Euler x. Any other
-		// angle starts an opening.
-		if (eulerAngles.x == 270f)
+		// The closed endpoint reads back as about 270° Euler x, seldom exactly, so the nearest whole
+		// degree is compared. Any other angle starts an opening.
+		if (Mathf.RoundToInt(eulerAngles.x) == 270)
 		{
 			isClosing = true;
 		}

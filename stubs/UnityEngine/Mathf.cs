@@ -16,5 +16,6 @@ namespace UnityEngine
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static float Clamp01(float value) { return Clamp(value, 0, 1); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
+		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 	}
 }

@@ -59,8 +59,9 @@ namespace UnityEngine
 				double ex, ey, ez;
 				if (Math.Abs(sx) > 0.9999)
 				{
-					// Looking straight up or down: the turn about z folds into y.
-					ex = Math.Sign(sx) * 90.0;
+					// Looking straight up or down: the turn about z folds into y, and x reads back as
+					// near 90 as the float parts give, seldom exactly.
+					ex = Math.Asin(Math.Max(-1.0, Math.Min(1.0, sx))) * 180.0 / Math.PI;
 					ey = 2.0 * Math.Atan2(y, w) * 180.0 / Math.PI;
 					ez = 0;
 				}
