@@ -32,7 +32,9 @@ public class AlignmentGame : MonoBehaviour {
             return;
         }
 
-        elapsedTime += Time.deltaTime;
+        // The clock stops once the end prompt shows.
+        if(!endPrompt.activeSelf)
+            elapsedTime += Time.deltaTime;
         if(Input.GetMouseButtonDown(0)) {
             var rays = Physics.RaycastAll(UICamera.mainCamera.ScreenPointToRay(Input.mousePosition));
             foreach(var a in rays) {
@@ -76,7 +78,8 @@ public class AlignmentGame : MonoBehaviour {
             }
         }
 
-        if(Input.GetMouseButtonUp(0)) {
+        // Once the end prompt shows, a release checks nothing more.
+        if(Input.GetMouseButtonUp(0) && !endPrompt.activeSelf) {
             PositionByScreen mainPlanet = null;
             foreach(var a in planets) {
                 if(!a.setX)

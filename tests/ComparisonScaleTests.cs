@@ -134,6 +134,10 @@ public class ComparisonScaleTests
 		Assert.Equal(10, inPlace());
 		Assert.Contains("sounds: music, cheer\n", screen);
 		Assert.Matches("label: All lined up!\nlabel: \\d+:\\d\\d\n", screen);
+		// Later taps neither cheer again nor change the time.
+		string time = Play.Get<UILabel>("AlignTime").text;
+		Assert.DoesNotContain("cheer", play.Do("wait 5", "tap AlignEndLabel", "screen"));
+		Assert.Equal(time, Play.Get<UILabel>("AlignTime").text);
 		Assert.Empty(Engine.errors);
 	}
 }
