@@ -23,7 +23,7 @@ public class GyroControllah : MonoBehaviour {
 	private Quaternion GetRot ()
 	{	
 		Quaternion attitude = Input.gyro.attitude;
-		return new Quaternion(attitude.x, attitude.y, -attitude.z, -attitude.w) * Quaternion.AngleAxis(-90, transform.forward);
+		return new Quaternion(attitude.x, attitude.y, -attitude.z, -attitude.w) * Quaternion.AngleAxis(-90, Vector3.forward);
 	}
 
 	// CaveMode sends this on entering, so the view starts from the way the device points.
@@ -33,6 +33,6 @@ public class GyroControllah : MonoBehaviour {
 
 	private void SetAnchor ()
 	{
-		anchorRotation = Quaternion.Inverse(Input.gyro.attitude);
+		anchorRotation = Quaternion.Inverse(GetRot());
 	}
 }

@@ -87,8 +87,12 @@ public class CaveTests
 		Assert.Contains("CaveEarth", play.Do("tap GyroButton", "wait 1", "screen"));
 		Assert.True(Play.Get<GyroController>("CaveCamera").enabled);
 
-		// Elsewhere with a gyroscope: GyroControllah, sent ResetOrientation on entering.
-		new Play(o => o.gyroscope = true).Started().Do("tap CaveButton", "wait 1");
+		// Elsewhere with a gyroscope: GyroControllah, sent ResetOrientation on entering; a device
+		// held still holds the view still.
+		play = new Play(o => o.gyroscope = true).Started();
+		play.Do("tap CaveButton", "tilt 0 20 0", "wait 1");
+		string still = play.Do("look CaveCamera");
+		Assert.Contains(still, play.Do("wait 1", "look CaveCamera"));
 		Assert.True(Play.Get<GyroControllah>("CaveCamera").enabled);
 		Assert.False(Play.Get<GyroController>("CaveCamera").enabled);
 		Assert.Empty(Engine.errors);
