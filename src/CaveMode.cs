@@ -193,7 +193,7 @@ public class CaveMode : MonoBehaviour
 		}
 		// The loop can end short of 1, so alpha and FOV are set to their end values explicitly.
 		fadeSprite.color = fadeSprite.color.WithAlpha(1f);
-		mCamera.fieldOfView = maxFocus;
+		mCamera.fieldOfView = minFocus;
 		yield return new WaitForSeconds(0.5f);
 	
 		foreach ( Light l in MainLights )
@@ -305,7 +305,7 @@ public class CaveMode : MonoBehaviour
 		mLights.SetActive(true);
 		// The tap that entered cave mode would otherwise also raycast into the scene.
 		ignoreFirstClick = true;
-		lastPromptTime = Time.realtimeSinceStartup;
+		lastPromptTime = 0;
 		movePrompt.SetActive(false);
 	}
 	

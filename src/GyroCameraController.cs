@@ -130,9 +130,10 @@ public class GyroCameraController : MonoBehaviour {
 		caveModeController.mGyro.enabled = true;
 		GyroButton.SetActive(false);
 
-		// Set OnFinger functions to Press and Hold
+		// Set OnFinger functions to Press and Hold; taken off first, as a release already put it back
 		FingerGestures.OnFingerMove -= CheckFingerMove;
 		FingerGestures.OnFingerUp -= CheckFingerUp;
+		FingerGestures.OnFingerDown -= CheckFingerDown;
 		FingerGestures.OnFingerDown += CheckFingerDown;
 		
 		// Reset the sphere
