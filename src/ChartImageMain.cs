@@ -11,7 +11,7 @@ public class ChartImageMain : MonoBehaviour
 	
 	void Awake()
 	{
-		if ( (bool)GetComponent<Renderer>() )
+		if ( GetComponent<Renderer>() )
 			mat = GetComponent<Renderer>().material;
 
 		tex = GetComponent<UITexture>();

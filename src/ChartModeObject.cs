@@ -63,8 +63,6 @@ public class ChartModeObject : MonoBehaviour
 			gameObject.SetActive( true );
 	}
 	
-	static System.Action<ChartModeObject> cp;
-	
 	
 	public static void CheckObjects()
 	{

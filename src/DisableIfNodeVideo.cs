@@ -16,11 +16,10 @@ public class DisableIfNodeVideo : MonoBehaviour
 	// Update is called once per frame
 	private void LateUpdate()
 	{
-		UITexture uiTexture = mTexture;
 		// The texture and its collider are only enabled outside node video, and also hidden while
 		// the moon is shown when alsoDisableOnMoon is set.
 		bool flag = !MainController.instance.isNodeVideo && !(alsoDisableOnMoon && MoonInViewer.IsMoonShown);
 		mCollider.enabled = flag;
-		uiTexture.enabled = flag;
+		mTexture.enabled = flag;
 	}
 }

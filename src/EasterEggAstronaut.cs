@@ -15,22 +15,18 @@ public class EasterEggAstronaut : MonoBehaviour
 	public GameObject cullPlane;
 	private int cullMask;
 
-	public EasterEggAstronaut()
-	{
-	}
-
 	// Use this for initialization
 	private void Start()
 	{
-		UIRoot uiRoot = (UnityEngine.Object.FindObjectOfType(typeof(UIRoot)) as UIRoot);
+		UIRoot uiRoot = FindObjectOfType(typeof(UIRoot)) as UIRoot;
 		// Converts screen pixels to UI units. Example: an activeHeight of 1536 on a 768-pixel
 		// screen gives 2.
-		this.worldScale = (float)uiRoot.activeHeight / (float)Screen.height;
+		this.worldScale = uiRoot.activeHeight / (float)Screen.height;
 	}
 
 	private void ToggleVisor()
 	{
-		base.StartCoroutine(this.ChangeVisor());
+		StartCoroutine(this.ChangeVisor());
 	}
 
 	private IEnumerator ChangeVisor()
@@ -66,7 +62,6 @@ public class EasterEggAstronaut : MonoBehaviour
 			yield return null;
 		}
 		this.VisorObject.transform.localRotation = Quaternion.Euler((!isClosing) ? (Vector3.right * -90f) : Vector3.zero);
-		yield break;
 	}
 
 	private float xRot = 180f;
@@ -107,7 +102,7 @@ public class EasterEggAstronaut : MonoBehaviour
 	{
 		// Puts the finger in centre-origin UI units so it can be compared with the head's local
 		// position. The 200-unit radius decides move versus spin.
-		fingerPos -= new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2));
+		fingerPos -= new Vector2(Screen.width / 2, Screen.height / 2);
 		fingerPos *= this.worldScale;
 		if (Vector3.Distance(fingerPos, this.ALLHEAD.transform.localPosition) < 200f)
 		{

@@ -18,10 +18,6 @@ public class ExploreModeUI : MonoBehaviour
 	public bool ignoreTracking;
 	private GameObject[] disableObjects;
 
-	public ExploreModeUI()
-	{
-	}
-
 	private void Awake()
 	{
 		// Includes inactive children, so renderers turned on later still fade.
@@ -65,10 +61,9 @@ public class ExploreModeUI : MonoBehaviour
 	{
 		// The cull item is off only at alpha exactly 0, which is the end of the show tween.
 		this.cullItem.SetActive(val != 0f);
-		Renderer[] array = this.rends;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.rends.Length; i++)
 		{
-			Renderer renderer = array[i];
+			Renderer renderer = this.rends[i];
 			// Accessing .material makes a per-renderer material instance, so shared materials are
 			// left unchanged.
 			Color color = renderer.material.color;
@@ -79,7 +74,7 @@ public class ExploreModeUI : MonoBehaviour
 
 	private void HideAllObjects()
 	{
-		UIRoot uiRoot = (UnityEngine.Object.FindObjectOfType(typeof(UIRoot)) as UIRoot);
+		UIRoot uiRoot = FindObjectOfType(typeof(UIRoot)) as UIRoot;
 		// The screen width in UI units, used to push LeftButtons fully off the left edge.
 		float screenWidth = Screen.width * uiRoot.activeHeight / Screen.height;
 		iTween.ScaleTo(this.Brackets, iTween.Hash(new object[]
@@ -98,11 +93,10 @@ public class ExploreModeUI : MonoBehaviour
 		        "time",
 		        0.5f
 		    }));
-		float x = screenWidth;
 		iTween.MoveTo(this.LeftButtons, iTween.Hash(new object[]
 		    {
 		        "x",
-		        -x,
+		        -screenWidth,
 		        "islocal",
 		        true,
 		        "time",
@@ -110,7 +104,7 @@ public class ExploreModeUI : MonoBehaviour
 		    }));
 		// The iTween callback to FadeChartAlpha is by name, so renaming that method breaks the
 		// fade.
-		iTween.ValueTo(base.gameObject, iTween.Hash(new object[]
+		iTween.ValueTo(gameObject, iTween.Hash(new object[]
 		    {
 		        "from",
 		        0f,
@@ -129,7 +123,7 @@ public class ExploreModeUI : MonoBehaviour
 	/// </summary>
 	private void HideAllObjectsInstant()
 	{
-		UIRoot uiRoot = (UnityEngine.Object.FindObjectOfType(typeof(UIRoot)) as UIRoot);
+		UIRoot uiRoot = FindObjectOfType(typeof(UIRoot)) as UIRoot;
 		float screenWidth = Screen.width * uiRoot.activeHeight / Screen.height;
 		this.Brackets.transform.localScale = Vector3.one;
 		this.HintBar.transform.localPosition = this.HintBar.transform.localPosition.WithY(-600f);
@@ -139,7 +133,7 @@ public class ExploreModeUI : MonoBehaviour
 
 	private void ShowAllObjects()
 	{
-		UIRoot uiRoot = (UnityEngine.Object.FindObjectOfType(typeof(UIRoot)) as UIRoot);
+		UIRoot uiRoot = FindObjectOfType(typeof(UIRoot)) as UIRoot;
 		float screenWidth = Screen.width * uiRoot.activeHeight / Screen.height;
 		iTween.ScaleTo(this.Brackets, iTween.Hash(new object[]
 		    {
@@ -162,18 +156,17 @@ public class ExploreModeUI : MonoBehaviour
 		// In the tracking demo the left buttons stay off screen.
 		if (!MainController.isTrackingDemo)
 		{
-			float x = screenWidth * 0.5f;
 			iTween.MoveTo(this.LeftButtons, iTween.Hash(new object[]
 			    {
 			        "x",
-			        -x,
+			        -screenWidth * 0.5f,
 			        "islocal",
 			        true,
 			        "time",
 			        0.5f
 			    }));
 		}
-		iTween.ValueTo(base.gameObject, iTween.Hash(new object[]
+		iTween.ValueTo(gameObject, iTween.Hash(new object[]
 		    {
 		        "from",
 		        0.5f,

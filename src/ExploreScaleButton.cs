@@ -11,8 +11,8 @@ public class ExploreScaleButton : MonoBehaviour
 
 	private void Start()
 	{
-		this.mSprite = base.GetComponentInChildren<UISprite>();
-		this.mLabel = base.transform.parent.GetComponentInChildren<UILabel>();
+		this.mSprite = GetComponentInChildren<UISprite>();
+		this.mLabel = transform.parent.GetComponentInChildren<UILabel>();
 	}
 
 	/// <summary>
@@ -92,18 +92,18 @@ public class ExploreScaleButton : MonoBehaviour
 	{
 		// Shown only with planets active, a tracker known and no tracking demo. Toggling on the
 		// edge avoids setting the state every frame.
-		if (base.GetComponent<Collider>().enabled)
+		if (GetComponent<Collider>().enabled)
 		{
 			if (!MainController.instance.PlanetObjects.activeSelf || MainController.knownTrackers.Count == 0 || MainController.isTrackingDemo)
 			{
-				base.GetComponent<Collider>().enabled = false;
+				GetComponent<Collider>().enabled = false;
 				this.mSprite.enabled = false;
 				this.mLabel.enabled = false;
 			}
 		}
 		else if (MainController.instance.PlanetObjects.activeSelf && MainController.knownTrackers.Count != 0 && !MainController.isTrackingDemo)
 		{
-			base.GetComponent<Collider>().enabled = true;
+			GetComponent<Collider>().enabled = true;
 			this.mSprite.enabled = true;
 			this.mLabel.enabled = true;
 		}

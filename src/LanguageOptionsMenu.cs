@@ -52,7 +52,7 @@ public class LanguageOptionsMenu : MonoBehaviour
 
 			newbie.GetComponentInChildren<UILabel>().text = LanguageAssets.GetText("languageLocal", lang);
 
-			UITexture flag = newbie.GetComponentInChildren<UITexture>() as UITexture;
+			UITexture flag = newbie.GetComponentInChildren<UITexture>();
 
 			string path = Application.temporaryCachePath + "/flags/" + lang + ".png";
 

@@ -6,6 +6,6 @@ public class LineWidthByScreen : MonoBehaviour {
 
 	void OnEnable () {
 		// An offset of 40 on a 1080-pixel-wide screen gives a line width of 1040.
-		this.GetComponent<UILabel>().lineWidth = (int)((float)Screen.width - (float)offset);
+		this.GetComponent<UILabel>().lineWidth = Screen.width - offset;
 	}
 }

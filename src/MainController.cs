@@ -434,8 +434,7 @@ public class MainController : MonoBehaviour
 	void UpdateNodesPosition()
 	{
 		GameObject trackerObj = GetBestTracker();
-		Vector3 trackerStartPos = Vector3.zero;
-		trackerStartPos = trackerObj.GetComponent<MapPieceTrackableEventHandler>().startPosition;
+		Vector3 trackerStartPos = trackerObj.GetComponent<MapPieceTrackableEventHandler>().startPosition;
 
 		// A single helper transform is reused. It is parented to the piece only long enough to
 		// turn the local offset into a world pose, then detached.
@@ -480,7 +479,6 @@ public class MainController : MonoBehaviour
 		if (knownTrackers.Count == 0) return null;
 		if (knownTrackers.Count == 1) return knownTrackers[0];
 
-		GameObject obj = null;
 		// Keyed by each piece's angle to the layout's up axis. Two pieces at the same angle share
 		// one key, and the later one wins.
 		Dictionary<float, GameObject> dict = new Dictionary<float, GameObject>();
@@ -508,9 +506,8 @@ public class MainController : MonoBehaviour
 				values.RemoveAt(0);
 				values.RemoveAt(values.Count - 1);
 			}
-			obj = dict[values[1]];//the tracker closest to the average of the filtered lot
-			lastTracker = obj;
-			return obj;
+			lastTracker = dict[values[1]];//the tracker closest to the average of the filtered lot
+			return lastTracker;
 		}
 		else if (lastTracker == null || !knownTrackers.Contains(lastTracker)) { lastTracker = null; return lastTracker = knownTrackers[0] ; }
 		return lastTracker;
@@ -682,9 +679,7 @@ public class MainController : MonoBehaviour
 	/// </summary>
 	IEnumerator TweenHideBadNode(GameObject badNode)
 	{
-		GameObject container = null;
-
-		container = new GameObject();
+		GameObject container = new GameObject();
 		container.name = badNode.name + "_BNContainer";
 		// While the container is listed, TestAnswer ignores taps and WaitForTweenBadToFinish keeps
 		// waiting. Removing it at the end releases both.
@@ -1093,10 +1088,9 @@ public class MainController : MonoBehaviour
 
 		ViewedObjectModelPivot.localRotation = Quaternion.identity;
 
-		GameObject viewerObject = null;
 		// The planet prefab is used only in planet view and only when one is set. Otherwise the
 		// secondary prefab is used.
-		viewerObject = Instantiate((PlanetObjects.activeSelf && nData.mModelViewerPrefab != null) ? nData.mModelViewerPrefab : nData.mModelSecondaryViewerPrefab);
+		GameObject viewerObject = Instantiate((PlanetObjects.activeSelf && nData.mModelViewerPrefab != null) ? nData.mModelViewerPrefab : nData.mModelSecondaryViewerPrefab);
 		isNodeVideo = viewerObject.name.ToUpper().Contains("VIDEO");
 		viewerObject.transform.parent = ViewedObjectModelPivot;
 		viewerObject.transform.localPosition = Vector3.zero;
@@ -1112,7 +1106,7 @@ public class MainController : MonoBehaviour
 		TheViewer.SetActive(true);
 		ViewedObjectName.text = nData.GetName(ProbeObjects.activeSelf);
 
-		bool hasFunFact = (activeNodeData.GetFunFact(ProbeObjects.activeSelf) == string.Empty) ? false : true;
+		bool hasFunFact = activeNodeData.GetFunFact(ProbeObjects.activeSelf) != string.Empty;
 		ViewerFullScreenButton.SetActive(hasFunFact);
 		// Without a fun fact there is no side panel text, so the viewer opens straight into
 		// fullscreen.

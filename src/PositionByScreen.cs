@@ -39,8 +39,7 @@ public class PositionByScreen : MonoBehaviour {
 		}
 		// Converts pixels to NGUI virtual units; with activeHeight 720 on a 1440-pixel screen the
 		// factor is 0.5.
-		float scale = uiRoot.activeHeight / (float)Screen.height;
-		scaleFactor = scale;
+		scaleFactor = uiRoot.activeHeight / (float)Screen.height;
 		// Only rewrites the position when it differs, even on axes whose set flag is off.
 		if (transform.localPosition.x != Screen.width * positionByX * scaleFactor + offsetX) {
 			RePosition();

@@ -49,8 +49,7 @@ public class ResizeByScreen : MonoBehaviour {
 	void CheckSize () {
 		// Screen pixels times activeHeight/Screen.height gives NGUI units; 1080 high with
 		// activeHeight 720 gives 0.667.
-		float scale = uiRoot.activeHeight / (float)Screen.height;
-		scaleFactor = scale;
+		scaleFactor = uiRoot.activeHeight / (float)Screen.height;
 		if (scaleWidth) {
 			if (transform.localScale.x != Screen.width * scaleFactor * percentWidth - widthPadding) {
 				ResizeMe();
@@ -91,8 +90,7 @@ public class ResizeByScreen : MonoBehaviour {
 	}
 
 	void CheckSizeWidget () {
-		float scale = uiRoot.activeHeight / (float)Screen.height;
-		scaleFactor = scale;
+		scaleFactor = uiRoot.activeHeight / (float)Screen.height;
 		if (scaleWidth) {
 			if (widget.width != Screen.width * scaleFactor * percentWidth - widthPadding) {
 				ResizeMeWidget();
@@ -117,18 +115,17 @@ public class ResizeByScreen : MonoBehaviour {
 	}
 	
 	void CheckSizePanel () {
-		float scale = uiRoot.activeHeight / (float)Screen.height;
-		scaleFactor = scale;
+		scaleFactor = uiRoot.activeHeight / (float)Screen.height;
 		
 		
 		// Only clipped panels are resized; with no clipping the clip range has no effect.
 		if (panel.clipping != UIDrawCall.Clipping.None) {
 			Vector4 clipRange = panel.clipRange;
 			if (scaleWidth) {
-				clipRange.z = Screen.width * scale *percentWidth - widthPadding;
+				clipRange.z = Screen.width * scaleFactor *percentWidth - widthPadding;
 			}
 			if (scaleHeight) {
-				clipRange.w = Screen.height * scale *percentHeight - heightPadding;
+				clipRange.w = Screen.height * scaleFactor *percentHeight - heightPadding;
 			}
 			panel.clipRange = clipRange;
 		}

@@ -102,7 +102,7 @@ public class RocketSequence : MonoBehaviour {
 		yield return StartCoroutine(MainController.instance.TweenHideSpace());
 
 		// Pause between the outbound and return flights, with space hidden.
-		yield return new WaitForSeconds(9-0);
+		yield return new WaitForSeconds(9);
 
 
 		yield return StartCoroutine(MainController.instance.TweenShowSpace());
