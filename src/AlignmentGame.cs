@@ -116,12 +116,12 @@ public class AlignmentGame : MonoBehaviour {
                 // Swapping slot fractions, not transforms, lets the easing step move both planets
                 // into place.
                 if(componentToSwitch != null && !mainPlanet.transform.Find("check").gameObject.activeSelf && !componentToSwitch.transform.Find("check").gameObject.activeSelf) {
-                    float foo = mainPlanet.positionByX;
-                    float bar = mainPlanet.positionByY;
+                    float tempX = mainPlanet.positionByX;
+                    float tempY = mainPlanet.positionByY;
                     mainPlanet.positionByX = componentToSwitch.positionByX;
                     mainPlanet.positionByY = componentToSwitch.positionByY;
-                    componentToSwitch.positionByX = foo;
-                    componentToSwitch.positionByY = bar;
+                    componentToSwitch.positionByX = tempX;
+                    componentToSwitch.positionByY = tempY;
                 }
             }
             // Releasing always ends the drag for every planet.

@@ -18,8 +18,8 @@ public class DisableIfNodeVideo : MonoBehaviour
 	{
 		// The texture and its collider are only enabled outside node video, and also hidden while
 		// the moon is shown when alsoDisableOnMoon is set.
-		bool flag = !MainController.instance.isNodeVideo && !(alsoDisableOnMoon && MoonInViewer.IsMoonShown);
-		mCollider.enabled = flag;
-		mTexture.enabled = flag;
+		bool isShown = !MainController.instance.isNodeVideo && !(alsoDisableOnMoon && MoonInViewer.IsMoonShown);
+		mCollider.enabled = isShown;
+		mTexture.enabled = isShown;
 	}
 }

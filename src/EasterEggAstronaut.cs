@@ -136,18 +136,18 @@ public class EasterEggAstronaut : MonoBehaviour
 
 	private void SizeMe(Vector2 fingerPos1, Vector2 fingerPos2, float delta)
 	{
-		float num = this.ALLHEAD.transform.localScale.x;
+		float scale = this.ALLHEAD.transform.localScale.x;
 		// The pinch delta is damped by 0.05 and the scale clamped to 50–500, around the starting
 		// 200.
-		num += delta * 0.05f;
-		if (num < 50f)
+		scale += delta * 0.05f;
+		if (scale < 50f)
 		{
-			num = 50f;
+			scale = 50f;
 		}
-		if (num > 500f)
+		if (scale > 500f)
 		{
-			num = 500f;
+			scale = 500f;
 		}
-		this.ALLHEAD.transform.localScale = Vector3.one * num;
+		this.ALLHEAD.transform.localScale = Vector3.one * scale;
 	}
 }

@@ -19,9 +19,9 @@ public class ModelSwapButton : MonoBehaviour {
 
 		// The swap button is live only when the node has both a primary and a secondary viewer
 		// prefab.
-		bool flag = MainController.instance.activeNodeData.mModelViewerPrefab != null && MainController.instance.activeNodeData.mModelSecondaryViewerPrefab != null;
-		GetComponent<Collider> ().enabled = flag;
-		content.SetActive (flag);
+		bool hasBothPrefabs = MainController.instance.activeNodeData.mModelViewerPrefab != null && MainController.instance.activeNodeData.mModelSecondaryViewerPrefab != null;
+		GetComponent<Collider> ().enabled = hasBothPrefabs;
+		content.SetActive (hasBothPrefabs);
 	}
 	void OnPress(bool isDown){
 		if(Application.isPlaying && isDown){

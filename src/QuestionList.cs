@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public class QuestionList {
 
     // Number of questions that have to appear before a question can appear again
-    private static Queue<string> last10Asked = new Queue<string>();
+    private static Queue<string> recentlyAsked = new Queue<string>();
     /// <summary>
     /// The queue is trimmed once it reaches this count, so it holds at most 14 entries and a
     /// question cannot come back within the next 14 picks.
@@ -128,7 +128,7 @@ public class QuestionList {
         answer = answer.Substring(0, answer.LastIndexOf("|")) + "|" + LanguageAssets.GetText("question_" + randomIndex);
 
         // Determines if the specific question was recently asked
-        if (last10Asked.Contains(answer))
+        if (recentlyAsked.Contains(answer))
         {
             // Retries until an unblocked question turns up. If the pool has no more than 14
             // distinct strings, this never returns and overflows the stack.
@@ -136,10 +136,10 @@ public class QuestionList {
         }
 
         // Pushes this question onto the recent question set
-        last10Asked.Enqueue(answer);
-        if (last10Asked.Count >= UniqueInARow)
+        recentlyAsked.Enqueue(answer);
+        if (recentlyAsked.Count >= UniqueInARow)
         {
-            last10Asked.Dequeue();
+            recentlyAsked.Dequeue();
         }
 
         // For stat tracking

@@ -61,8 +61,8 @@ public class VideoGalleryButton : MonoBehaviour
         }
         else
         {
-           byte[] images = File.ReadAllBytes(filePath);
-           File.WriteAllBytes(newPath, images);
+           byte[] bytes = File.ReadAllBytes(filePath);
+           File.WriteAllBytes(newPath, bytes);
         }
     }
 

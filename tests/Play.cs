@@ -29,7 +29,7 @@ class Play
 		MainController.isTrackingDemo = false;
 		ChartModeObject.currentChartType = ChartModeObject.ChartType.WithMoons;
 		PlacematTrackerBehaviour.usingPlacemat = false;
-		((Queue<string>)typeof(QuestionList).GetField("last10Asked", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+		((Queue<string>)typeof(QuestionList).GetField("recentlyAsked", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		ChartImageSwapper.RefreshChartImage();
 		UnityEngine.Debug.output = TextWriter.Null;
 		Program.Boot(options);
