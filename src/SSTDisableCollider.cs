@@ -13,14 +13,14 @@ public class SSTDisableCollider : MonoBehaviour {
 		// Collider stays active only in calendar map mode; toggled only on change.
 		if(GetComponent<Collider>().enabled)
 		{
-			if(MainController.instance.MapMode != MainMapMode.SSCalender)
+			if(MainController.instance.MapMode != MainController.MapModeVersions.SSCalender)
 			{
 				GetComponent<Collider>().enabled = false;
 			}
 		}
 		else
 		{
-			if(MainController.instance.MapMode == MainMapMode.SSCalender)
+			if(MainController.instance.MapMode == MainController.MapModeVersions.SSCalender)
 			{
 				GetComponent<Collider>().enabled = true;
 			}
